@@ -25,7 +25,7 @@ namespace NSFtoEMLConverter
                     // therefore get the same name, and the second one reopens the existing file
                     // instead of creating a new one.
                     currentFolderName = ResourceStrings.StringTable.BhcqU5bufY(23068) + System.DateTime.Now.ToString();
-                    if (K72AX0pteo.Checked)
+                    if (anonymiseCheckBox.Checked)
                     {
                         // When splitting is on, the counter is added to the name so that each file
                         // started by a size split gets a distinct name. The counter goes up after
@@ -90,7 +90,7 @@ namespace NSFtoEMLConverter
             {
                 buttonExport.Invoke((MethodInvoker)(delegate { buttonExport.Enabled = false; }));
                 hiddenFormatRadio.Invoke((MethodInvoker)(delegate { hiddenFormatRadio.Enabled = false; }));
-                K72AX0pteo.Invoke((MethodInvoker)(delegate { K72AX0pteo.Enabled = false; }));
+                anonymiseCheckBox.Invoke((MethodInvoker)(delegate { anonymiseCheckBox.Enabled = false; }));
                 hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { hiddenOptionTextBox.Enabled = false; }));
                 formatGroup.Invoke((MethodInvoker)(delegate { formatGroup.Enabled = false; }));
                 pathTextBox.Invoke((MethodInvoker)(delegate { pathTextBox.Enabled = false; }));
@@ -102,7 +102,7 @@ namespace NSFtoEMLConverter
                     // Resetting the size limit to zero means no split is checked until a limit is
                     // read from the box inside the loops.
                     iQCAfetmyG = 0;
-                    if (K72AX0pteo.Checked == false)
+                    if (anonymiseCheckBox.Checked == false)
                     {
                         CreatePST();
                     }
@@ -139,7 +139,7 @@ namespace NSFtoEMLConverter
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
-                    node = GetNodeFromPath(treeView.Nodes, folderPath);
+                    node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     // Only folders that are still ticked in the tree are exported. A path that
                     // matches no node is skipped silently.
                     if (node != null && node.Checked)
@@ -148,7 +148,7 @@ namespace NSFtoEMLConverter
                         {
                             try
                             {
-                                if (K72AX0pteo.Checked == true && hiddenOptionTextBox.Text != "")
+                                if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
                                     // The limit is read on the UI thread and here is scaled by
                                     // 1024 only. The same box is scaled by 1024 * 1024 for the
@@ -208,14 +208,14 @@ namespace NSFtoEMLConverter
                     {
                         folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12116), "");
                     }
-                    node = GetNodeFromPath(treeView.Nodes, folderPath);
+                    node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     if (node != null && node.Checked)
                     {
                         if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                         {
                             try
                             {
-                                if (K72AX0pteo.Checked == true && hiddenOptionTextBox.Text != "")
+                                if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
                                     hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024; }));
                                     // Overwrites the value set by the Invoke above, so for this
@@ -262,14 +262,14 @@ namespace NSFtoEMLConverter
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
                     folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
-                    node = GetNodeFromPath(treeView.Nodes, folderPath);
+                    node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     if (node != null && node.Checked)
                     {
                         if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                         {
                             try
                             {
-                                if (K72AX0pteo.Checked == true && hiddenOptionTextBox.Text != "")
+                                if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
                                     iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024 * 1024;
                                     if (iQCAfetmyG > 0)
@@ -326,7 +326,7 @@ namespace NSFtoEMLConverter
                 MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(23306), ResourceStrings.StringTable.BhcqU5bufY(23368));
                 buttonExport.Invoke(new MethodInvoker(delegate { buttonExport.Enabled = true; }));
                 hiddenFormatRadio.Invoke(new MethodInvoker(delegate { hiddenFormatRadio.Enabled = true; }));
-                K72AX0pteo.Invoke(new MethodInvoker(delegate { K72AX0pteo.Enabled = true; }));
+                anonymiseCheckBox.Invoke(new MethodInvoker(delegate { anonymiseCheckBox.Enabled = true; }));
                 hiddenOptionTextBox.Invoke(new MethodInvoker(delegate { hiddenOptionTextBox.Enabled = true; }));
                 formatGroup.Invoke(new MethodInvoker(delegate { formatGroup.Enabled = true; }));
                 pathTextBox.Invoke(new MethodInvoker(delegate { pathTextBox.Enabled = true; }));

@@ -88,7 +88,7 @@ namespace NSFtoEMLConverter
                                     text2 = notesItem.Text;
                                 }
                             }
-                            if (exportFormat == ".pst")
+                            if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                             {
                                 //Creating New MapiTask obj
                                 MapiTask calendar = new Aspose.Email.Mapi.MapiTask();
@@ -358,14 +358,14 @@ namespace NSFtoEMLConverter
                             NotesDocument document = nthEntry.Document;
                             // Every field is read through P1f2OXMxyR by item name. The
                             // CompletedDateTime and PostedDate results are not kept.
-                            emailBody = P1f2OXMxyR(document.GetItemValue("$Body"));
-                            text4 = P1f2OXMxyR(document.GetItemValue("$Subject"));
-                            text3 = P1f2OXMxyR(document.GetItemValue("Location"));
-                            emailSubject = P1f2OXMxyR(document.GetItemValue("Subject"));
-                            text = P1f2OXMxyR(document.GetItemValue("StartDateTime"));
-                            text2 = P1f2OXMxyR(document.GetItemValue("EndDateTime"));
-                            P1f2OXMxyR(document.GetItemValue("CompletedDateTime"));
-                            P1f2OXMxyR(document.GetItemValue("PostedDate"));
+                            emailBody = GetItemText(document.GetItemValue("$Body"));
+                            text4 = GetItemText(document.GetItemValue("$Subject"));
+                            text3 = GetItemText(document.GetItemValue("Location"));
+                            emailSubject = GetItemText(document.GetItemValue("Subject"));
+                            text = GetItemText(document.GetItemValue("StartDateTime"));
+                            text2 = GetItemText(document.GetItemValue("EndDateTime"));
+                            GetItemText(document.GetItemValue("CompletedDateTime"));
+                            GetItemText(document.GetItemValue("PostedDate"));
                             try
                             {
                                 // This only changes text4, which none of the export steps below
@@ -388,7 +388,7 @@ namespace NSFtoEMLConverter
                             }
                             // The .pst branch also copies the body into the appointment. The .msg
                             // branch below sets subject, location and dates only.
-                            if (exportFormat == ".pst")
+                            if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                             {
                                 MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
 

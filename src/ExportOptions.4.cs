@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using Aspose.Email.Exchange;
 using Aspose.Email.Mapi;
 using Aspose.Email;
 using System.IO;

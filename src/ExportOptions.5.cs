@@ -5,14 +5,13 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using Aspose.Email.Mime;
 
 namespace NSFtoEMLConverter
 {
     public partial class ExportOptions : Form
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private string CreateEmlFile(string filePath, string reserved, string body, string bodyFormat, string attachments, string from, string to, string date, string subject)
+        private string write2EmlMsg(string filePath, string reserved, string body, string bodyFormat, string attachments, string from, string to, string date, string subject)
         {
             string attachmentName = "";
             try

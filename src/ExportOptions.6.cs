@@ -337,10 +337,10 @@ namespace NSFtoEMLConverter
 
 
                                             (notesViewDoc.GetAttachment(fname[0].ToString())).ExtractFile(att);
-                                            // Attachment paths are joined with "~" and each one is
-                                            // followed by one, e.g. "a\x.pdf~a\y.doc~";
+                                            // Attachment paths are joined with "~EMLINE~" and each one
+                                            // is followed by one, e.g. "a\x.pdf~EMLINE~a\y.doc~EMLINE~";
                                             // write2EmlMsg receives this single string.
-                                            attachmentPaths = attachmentPaths + att + "~";
+                                            attachmentPaths = attachmentPaths + att + "~EMLINE~";
                                         }
                                     }
                                 }
@@ -368,7 +368,7 @@ namespace NSFtoEMLConverter
                             bodyContent = bodyContent.Replace("</ol>", "");
 
                         }
-                        else { bodyType = "Text"; bodyContent = textContent; }
+                        else { bodyType = "text"; bodyContent = textContent; }
                         String path;
                         if (exportFormat == "EML Files")
                         {
@@ -421,7 +421,7 @@ namespace NSFtoEMLConverter
 
                         }
 
-                        else if (exportFormat == "Outlook 2007")
+                        else if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                         {
 
                             // Every Outlook, MSG and HTML export reuses one fixed temp EML name,

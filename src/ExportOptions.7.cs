@@ -15,7 +15,7 @@ namespace NSFtoEMLConverter
 	public partial class ExportOptions : System.Windows.Forms.Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static string ReadBytesAsText(byte[] o)
+		private static string convertbytetoText(byte[] o)
 		{
 			using (System.IO.MemoryStream ms = new System.IO.MemoryStream(o))
 			{
@@ -234,7 +234,7 @@ namespace NSFtoEMLConverter
 									if (me.Data != null)
 									{
 										byte[] data_temp = me.Data;
-										apsMsg.SetBodyContent(ReadBytesAsText(data_temp), BodyContentType.Rtf);
+										apsMsg.SetBodyContent(convertbytetoText(data_temp), BodyContentType.Rtf);
 									}
 								}
 							}
@@ -263,7 +263,7 @@ namespace NSFtoEMLConverter
 		/// item, or this throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static string FirstItemText(object o)
+		private static string GetItemText(object o)
 		{
 			if (o == null)
 				return "{no value}";
@@ -332,28 +332,28 @@ namespace NSFtoEMLConverter
 			}
 		}
 		/// <summary>
-		/// The first radio stores "option2" and the second "option1"; whatever reads exportFormat
-		/// matches these strings, not the handler names.
+		/// Each format radio stores the value that the exporter of its format reads: MSG, EML,
+		/// EMLX and the two MBOX radios; DXL and CALE have no exporter.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatOneChecked(object o, EventArgs e)
 		{
-			exportFormat = "option2";
+			exportFormat = "Outlook MSG Text";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatTwoChecked(object o, EventArgs e)
 		{
-			exportFormat = "option1";
+			exportFormat = "EML Files";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatThreeChecked(object o, EventArgs e)
 		{
-			exportFormat = "option3";
+			exportFormat = "Outlook MSG SUBJECT";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatFourChecked(object o, EventArgs e)
 		{
-			exportFormat = "option4";
+			exportFormat = "Text File";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ConfirmExit(object o, EventArgs e)
@@ -503,7 +503,7 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnFormatSevenChecked(object o, EventArgs e)
 		{
-			exportFormat = "option7";
+			exportFormat = "Text File";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DisableStartButton()
@@ -518,7 +518,7 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DisableLimitCheck()
 		{
-			K72AX0pteo.Enabled = false;
+			anonymiseCheckBox.Enabled = false;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DisableSizeBox()
@@ -588,7 +588,7 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void EnableLimitCheck()
 		{
-			K72AX0pteo.Enabled = true;
+			anonymiseCheckBox.Enabled = true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void EnableSizeBox()

@@ -12,10 +12,8 @@ using System.Linq;
 
 using System.Drawing;
 
-using Microsoft.Exchange.WebServices.Data;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using BrightIdeasSoftware;
 
 
 
@@ -158,7 +156,7 @@ namespace NSFtoEMLConverter
             this.hiddenFormatRadio.Text = "Save As MSG";
             this.hiddenFormatRadio.UseVisualStyleBackColor = true;
             this.hiddenFormatRadio.Visible = false;
-            this.hiddenFormatRadio.CheckedChanged += new System.EventHandler(this.rbtnMsgFile_CheckedChanged);
+            this.hiddenFormatRadio.CheckedChanged += new System.EventHandler(this.OnFormatOneChecked);
             // 
             // defaultFormatRadio
             // 
@@ -182,7 +180,7 @@ namespace NSFtoEMLConverter
             this.secondFormatRadio.TabIndex = 3;
             this.secondFormatRadio.Text = "Save As EML";
             this.secondFormatRadio.UseVisualStyleBackColor = true;
-            this.secondFormatRadio.CheckedChanged += new System.EventHandler(this.rbtnEmlFile_CheckedChanged);
+            this.secondFormatRadio.CheckedChanged += new System.EventHandler(this.OnFormatTwoChecked);
             // 
             // pathTextBox
             // 
@@ -221,7 +219,7 @@ namespace NSFtoEMLConverter
             this.rightMiddleRadio.TabIndex = 10;
             this.rightMiddleRadio.Text = "Save As EMLX";
             this.rightMiddleRadio.UseVisualStyleBackColor = true;
-            this.rightMiddleRadio.CheckedChanged += new System.EventHandler(this.rdbtnDiaryEntry_CheckedChanged);
+            this.rightMiddleRadio.CheckedChanged += new System.EventHandler(this.OnFormatThreeChecked);
             // 
             // leftMiddleRadio
             // 
@@ -232,7 +230,7 @@ namespace NSFtoEMLConverter
             this.leftMiddleRadio.TabIndex = 9;
             this.leftMiddleRadio.Text = "Save As MBOX";
             this.leftMiddleRadio.UseVisualStyleBackColor = true;
-            this.leftMiddleRadio.CheckedChanged += new System.EventHandler(this.rdbtnContacts_CheckedChanged);
+            this.leftMiddleRadio.CheckedChanged += new System.EventHandler(this.OnFormatFourChecked);
             // 
             // rightLowerRadio
             // 
@@ -243,7 +241,7 @@ namespace NSFtoEMLConverter
             this.rightLowerRadio.TabIndex = 8;
             this.rightLowerRadio.Text = "Save As DXL";
             this.rightLowerRadio.UseVisualStyleBackColor = true;
-            this.rightLowerRadio.CheckedChanged += new System.EventHandler(this.rdbtnCalendar_CheckedChanged);
+            this.rightLowerRadio.CheckedChanged += new System.EventHandler(this.OnFormatFiveChecked);
             // 
             // leftLowerRadio
             // 
@@ -254,7 +252,7 @@ namespace NSFtoEMLConverter
             this.leftLowerRadio.TabIndex = 7;
             this.leftLowerRadio.Text = "Save As CALE";
             this.leftLowerRadio.UseVisualStyleBackColor = true;
-            this.leftLowerRadio.CheckedChanged += new System.EventHandler(this.leftLowerRadio_CheckedChanged);
+            this.leftLowerRadio.CheckedChanged += new System.EventHandler(this.OnFormatSixChecked);
             // 
             // topRightRadio
             // 
@@ -265,7 +263,7 @@ namespace NSFtoEMLConverter
             this.topRightRadio.TabIndex = 6;
             this.topRightRadio.Text = "Save As MBOX";
             this.topRightRadio.UseVisualStyleBackColor = true;
-            this.topRightRadio.CheckedChanged += new System.EventHandler(this.rbtnMBoxFile_CheckedChanged);
+            this.topRightRadio.CheckedChanged += new System.EventHandler(this.OnFormatSevenChecked);
             // 
             // hiddenOptionTextBox
             // 
@@ -274,7 +272,7 @@ namespace NSFtoEMLConverter
             this.hiddenOptionTextBox.Size = new System.Drawing.Size(58, 20);
             this.hiddenOptionTextBox.TabIndex = 5;
             this.hiddenOptionTextBox.Visible = false;
-            this.hiddenOptionTextBox.TextChanged += new System.EventHandler(this.txtLogin_TextChanged);
+            this.hiddenOptionTextBox.TextChanged += new System.EventHandler(this.ValidateThresholdSize);
             // 
             // anonymiseCheckBox
             // 
@@ -309,7 +307,7 @@ namespace NSFtoEMLConverter
             this.browseButton.Text = "Browse";
             this.browseButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.browseButton.UseVisualStyleBackColor = true;
-            this.browseButton.Click += new System.EventHandler(this.button1_Click);
+            this.browseButton.Click += new System.EventHandler(this.BrowseFolder);
             // 
             // topLinkLabel
             // 
@@ -375,7 +373,7 @@ namespace NSFtoEMLConverter
             this.closeButton.Text = "Cancel";
             this.closeButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.closeButton.UseVisualStyleBackColor = true;
-            this.closeButton.Click += new System.EventHandler(this.btnCancel_Click);
+            this.closeButton.Click += new System.EventHandler(this.ConfirmExit);
             // 
             // buttonExport
             // 
@@ -413,8 +411,8 @@ namespace NSFtoEMLConverter
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Save Options";
-            this.Load += new System.EventHandler(this.ExportOptions_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ExportOptions_FormClosing);
+            this.Load += new System.EventHandler(this.ApplyLicenseOnClick);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.StopExportOnClose);
             this.formatGroup.ResumeLayout(false);
             this.formatGroup.PerformLayout();
             this.pathGroup.ResumeLayout(false);
@@ -482,8 +480,8 @@ namespace NSFtoEMLConverter
         public ExportOptions()
         {
             // Set before InitializeComponent, because designer wiring can raise CheckedChanged
-            // handlers that read or write this field.
-            exportFormat = "";
+            // handlers that read or write this field. The default radio is Save As PST.
+            exportFormat = ResourceStrings.StringTable.BhcqU5bufY(23058);
 
             #region Email/demoforAspose
             // Fixed sample body text, public so other code can read it. It is assigned once per
@@ -501,12 +499,11 @@ namespace NSFtoEMLConverter
         }
 
         /// <summary>
-        /// Choosing the default radio clears the format, so with it selected the start button takes
-        /// the close path rather than launching a conversion.
+        /// Choosing the default radio, Save As PST, selects the PST format.
         /// </summary>
         private void OnDefaultFormatChanged(object sender, System.EventArgs e)
         {
-            exportFormat = "";
+            exportFormat = ResourceStrings.StringTable.BhcqU5bufY(23058);
         }
 
         private void OnStartButtonClick(object sender, System.EventArgs e)

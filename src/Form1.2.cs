@@ -189,7 +189,7 @@ namespace NSFtoEMLConverter
             MailList.UseSubItemCheckBoxes = true;
             MailList.View = View.Details;
             MailList.VirtualMode = true;
-            MailList.SelectedIndexChanged += new EventHandler(OnMailSelectionChanged);
+            MailList.SelectedIndexChanged += new EventHandler(MailList_SelectionChanged);
             // nameColumn
             nameColumn.AspectName = "";
             nameColumn.ButtonMaxWidth = 333;
@@ -621,7 +621,7 @@ namespace NSFtoEMLConverter
             openMenuItem.Name = ResourceStrings.StringTable.BhcqU5bufY(3500);
             openMenuItem.Size = new Size(108, 22);
             openMenuItem.Text = ResourceStrings.StringTable.BhcqU5bufY(3546);
-            openMenuItem.Click += new EventHandler(OnOpenMenuClick);
+            openMenuItem.Click += new EventHandler(ReloadFolders);
             // scanMenuItem
             scanMenuItem.Image = NSFtoEMLConverter.Properties.Resources.ScanImage;
             scanMenuItem.Name = ResourceStrings.StringTable.BhcqU5bufY(3558);
@@ -683,22 +683,22 @@ namespace NSFtoEMLConverter
             openRibbonButton.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4306));
             openRibbonButton.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4354));
             openRibbonButton.Text = ResourceStrings.StringTable.BhcqU5bufY(3546);
-            openRibbonButton.Click += new EventHandler(OnRibbonOpenClick);
+            openRibbonButton.Click += new EventHandler(ReloadFolders);
             // fileRibbonButton2
             fileRibbonButton2.Image = NSFtoEMLConverter.Properties.Resources.RibbonImage;
             fileRibbonButton2.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4412));
             fileRibbonButton2.Text = ResourceStrings.StringTable.BhcqU5bufY(4476);
-            fileRibbonButton2.Click += new EventHandler(OnFileRibbonButton2Click);
+            fileRibbonButton2.Click += new EventHandler(ShowExportOptions);
             // fileRibbonButton3
             fileRibbonButton3.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4494));
             fileRibbonButton3.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4550));
             fileRibbonButton3.Text = ResourceStrings.StringTable.BhcqU5bufY(4616);
-            fileRibbonButton3.Click += new EventHandler(OnFileRibbonButton3Click);
+            fileRibbonButton3.Click += new EventHandler(ShowActivation);
             // helpRibbonButton
             helpRibbonButton.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4636));
             helpRibbonButton.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4686));
             helpRibbonButton.Text = ResourceStrings.StringTable.BhcqU5bufY(3716);
-            helpRibbonButton.Click += new EventHandler(OnRibbonHelpClick);
+            helpRibbonButton.Click += new EventHandler(OpenHelpPage);
             // exitRibbonPanel
             exitRibbonPanel.ButtonMoreEnabled = false;
             exitRibbonPanel.ButtonMoreVisible = false;
@@ -708,7 +708,7 @@ namespace NSFtoEMLConverter
             exitRibbonButton.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4746));
             exitRibbonButton.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4794));
             exitRibbonButton.Text = ResourceStrings.StringTable.BhcqU5bufY(3406);
-            exitRibbonButton.Click += new EventHandler(OnRibbonExitClick);
+            exitRibbonButton.Click += new EventHandler(ExitApplication);
             // helpRibbonTab
             helpRibbonTab.Panels.Add(helpRibbonPanel1);
             helpRibbonTab.Panels.Add(helpRibbonPanel2);
@@ -722,7 +722,7 @@ namespace NSFtoEMLConverter
             helpRibbonButton1.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4852));
             helpRibbonButton1.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4906));
             helpRibbonButton1.Text = ResourceStrings.StringTable.BhcqU5bufY(4970);
-            helpRibbonButton1.Click += new EventHandler(OnHelpRibbonButton1Click);
+            helpRibbonButton1.Click += new EventHandler(OpenWebsite);
             // helpRibbonPanel2
             helpRibbonPanel2.ButtonMoreVisible = false;
             helpRibbonPanel2.Items.Add(helpRibbonButton2);
@@ -735,17 +735,17 @@ namespace NSFtoEMLConverter
             helpRibbonButton2.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(4992));
             helpRibbonButton2.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(5048));
             helpRibbonButton2.Text = ResourceStrings.StringTable.BhcqU5bufY(5114);
-            helpRibbonButton2.Click += new EventHandler(OnHelpRibbonButton2Click);
+            helpRibbonButton2.Click += new EventHandler(ShowActivationDialog);
             // settingsRibbonButton
             settingsRibbonButton.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(5134));
             settingsRibbonButton.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(5184));
             settingsRibbonButton.Text = ResourceStrings.StringTable.BhcqU5bufY(3836);
-            settingsRibbonButton.Click += new EventHandler(OnRibbonSettingsClick);
+            settingsRibbonButton.Click += new EventHandler(ShowSettingsDialog);
             // helpExitRibbonButton
             helpExitRibbonButton.Image = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(5244));
             helpExitRibbonButton.SmallImage = (Image)resources.GetObject(ResourceStrings.StringTable.BhcqU5bufY(5294));
             helpExitRibbonButton.Text = ResourceStrings.StringTable.BhcqU5bufY(3406);
-            helpExitRibbonButton.Click += new EventHandler(OnRibbonHelpExitClick);
+            helpExitRibbonButton.Click += new EventHandler(ExitApplication);
             // Form1
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;

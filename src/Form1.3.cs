@@ -20,7 +20,7 @@ namespace NSFtoEMLConverter
         {
             try
             {
-                cunuTVftah.Enabled = false;
+                folderTreeView.Enabled = false;
                 MailList.ClearObjects();
                 statusLabel.Text = "Collecting Mails...";
                 try
@@ -61,23 +61,23 @@ namespace NSFtoEMLConverter
                 else
                 {
                     // Any view name that none of the substrings above match is sent here.
-                    BHriaVgU7r(itemClass);
+                    convert_to_eml(itemClass);
                 }
                 statusLabel.Text = "";
                 progressBar.Value = 0;
                 // Invoke runs EnableFolderTree on the thread that owns the tree control.
-                cunuTVftah.Invoke(new MethodInvoker(EnableFolderTree));
+                folderTreeView.Invoke(new MethodInvoker(EnableFolderTree));
             }
             catch (Exception)
             {
-                cunuTVftah.Invoke(new MethodInvoker(ReenableFolderTree));
+                folderTreeView.Invoke(new MethodInvoker(ReenableFolderTree));
 
             }
         }
 
         /// <summary>
         /// Builds meeting rows by scanning every item of each document by name. The item_type is
-        /// always "meeting" and the body is always left empty.
+        /// always the meeting type and the body is always left empty.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ConvertPlainView(string viewName)
@@ -181,7 +181,7 @@ namespace NSFtoEMLConverter
                                     object[] allItems = (object[])document.Items;
                                     foreach (NotesItem fileItem in allItems)
                                     {
-                                        if (fileItem.Name.Equals("$File"))
+                                        if (fileItem.Name.Equals("$FILE"))
                                         {
                                             object[] fileValues = (object[])fileItem.Values;
                                             attachmentNames = attachmentNames + fileValues[0].ToString() + Environment.NewLine;
@@ -221,7 +221,7 @@ namespace NSFtoEMLConverter
                             currentLink.dates = dates;
                             currentLink.startdate = startDate;
                             currentLink.enddate = endDate;
-                            currentLink.item_type = "meeting";
+                            currentLink.item_type = ResourceStrings.StringTable.GetString(11008);
                             if (attList.Count > 0)
                             {
                                 currentLink.attachment = "Yes";
@@ -304,14 +304,14 @@ namespace NSFtoEMLConverter
                             NotesDocument document = entry.Document;
                             // CdVifpRvas turns each GetItemValue result into a string. All the
                             // fields are refreshed for every entry.
-                            from = CdVifpRvas(document.GetItemValue("From"));
-                            sendTo = CdVifpRvas(document.GetItemValue("SendTo"));
-                            subject = CdVifpRvas(document.GetItemValue("Subject"));
-                            startDate = CdVifpRvas(document.GetItemValue("_StartDateTime"));
-                            postedDate = CdVifpRvas(document.GetItemValue("PostedDate"));
-                            startTimeZone = CdVifpRvas(document.GetItemValue("_StartTZone"));
-                            endTimeZone = CdVifpRvas(document.GetItemValue("_EndTZone"));
-                            body = CdVifpRvas(document.GetItemValue("Body"));
+                            from = GetItemText(document.GetItemValue("From"));
+                            sendTo = GetItemText(document.GetItemValue("SendTo"));
+                            subject = GetItemText(document.GetItemValue("Subject"));
+                            startDate = GetItemText(document.GetItemValue("_StartDateTime"));
+                            postedDate = GetItemText(document.GetItemValue("PostedDate"));
+                            startTimeZone = GetItemText(document.GetItemValue("_StartTZone"));
+                            endTimeZone = GetItemText(document.GetItemValue("_EndTZone"));
+                            body = GetItemText(document.GetItemValue("Body"));
                             // This has its own try block so that a failure while shaping the
                             // sender does not drop the whole entry.
                             try
@@ -340,12 +340,12 @@ namespace NSFtoEMLConverter
                             attList = new List<AttachmentList>();
                             if (document.HasEmbedded)
                             {
-                                // Each "$File" item names one attachment; the first value is the
+                                // Each "$FILE" item names one attachment; the first value is the
                                 // stored file name.
                                 object[] allItems = (object[])document.Items;
                                 foreach (NotesItem fileItem in allItems)
                                 {
-                                    if (fileItem.Name.Equals("$File"))
+                                    if (fileItem.Name.Equals("$FILE"))
                                     {
                                         object[] fileValues = (object[])fileItem.Values;
                                         attachmentNames = attachmentNames + fileValues[0].ToString() + Environment.NewLine;
@@ -404,7 +404,7 @@ namespace NSFtoEMLConverter
                             {
                                 currentLink.enddate = postedDate;
                             }
-                            currentLink.item_type = "email";
+                            currentLink.item_type = ResourceStrings.StringTable.GetString(14164);
                             if (attList.Count > 0)
                             {
                                 currentLink.attachment = "Yes";

@@ -4,12 +4,9 @@ using System.Data;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Aspose.Email.Mail;
 using Domino;
 using Microsoft.Win32;
 using Welbelix;
-using Aspose.Email.Options;
-using Aspose.Email.Mime;
 using System.Data.SqlClient;
 using NSFtoEMLConverter;
 using System.IO;
@@ -95,7 +92,7 @@ namespace NSFtoEMLConverter
                                     {
                                         // A multipart/mixed body has its text in child parts. Any
                                         // other content type is read as one single part.
-                                        if (mime.ContentType.ToLower().ToString() == "multipart/mixed")
+                                        if ((mime.ContentType + "/" + mime.ContentSubType).ToLower() == "multipart/mixed")
                                         {
 
                                             NotesMIMEEntity aux;
@@ -255,13 +252,13 @@ namespace NSFtoEMLConverter
                             {
                                 var doc = viewEntry.Document;
 
-                                subj = convertemailaddresstoString(doc.GetItemValue("Subject"));
-                                to = convertemailaddresstoString(doc.GetItemValue("SendTo"));
-                                cc = convertemailaddresstoString(doc.GetItemValue("CopyTo"));
-                                bcc = convertemailaddresstoString(doc.GetItemValue("Bcc"));
+                                subj = GetItemText(doc.GetItemValue("Subject"));
+                                to = GetItemText(doc.GetItemValue("SendTo"));
+                                cc = GetItemText(doc.GetItemValue("CopyTo"));
+                                bcc = GetItemText(doc.GetItemValue("Bcc"));
 
-                                from = convertemailaddresstoString(doc.GetItemValue("From"));
-                                dates = convertemailaddresstoString(doc.GetItemValue("DisplayDate"));
+                                from = GetItemText(doc.GetItemValue("From"));
+                                dates = GetItemText(doc.GetItemValue("DisplayDate"));
                                 try
                                 {
                                     // From is only reshaped when it holds the split_half marker.
@@ -288,7 +285,7 @@ namespace NSFtoEMLConverter
                                 // same document, so dates is not left blank.
                                 if ((dates == "") || (dates == null))
                                 {
-                                    dates = convertemailaddresstoString(doc.GetItemValue("SendTo"));
+                                    dates = GetItemText(doc.GetItemValue("SendTo"));
                                 }
 
                                 strAttach = "";
@@ -301,7 +298,7 @@ namespace NSFtoEMLConverter
                                     Object[] item = (Object[])doc.Items;
                                     foreach (NotesItem item1 in item)
                                     {
-                                        if (item1.Name.Equals("$File"))
+                                        if (item1.Name.Equals("$FILE"))
                                         {
                                             Object[] att = (Object[])item1.Values;
                                             // strAttach still receives the name before the path
@@ -376,14 +373,14 @@ namespace NSFtoEMLConverter
 
                         // Conversion may run off the UI thread. List and status updates are
                         // marshalled with Invoke, and the status label is checked through
-                        // treeView1 because it lives on the same form thread.
+                        // folderTreeView because it lives on the same form thread.
                         if (MailList.InvokeRequired)
                             MailList.Invoke((MethodInvoker)delegate { MailList.AddObject(mail_node); });
                         else
                             MailList.AddObject(mail_node);
 
-                        if (treeView1.InvokeRequired)
-                            treeView1.Invoke((MethodInvoker)delegate { statusLabel.Text = AppConstants.memo_reading + subj + " ..."; });
+                        if (folderTreeView.InvokeRequired)
+                            folderTreeView.Invoke((MethodInvoker)delegate { statusLabel.Text = AppConstants.memo_reading + subj + " ..."; });
                         else
                             statusLabel.Text = AppConstants.memo_reading + subj + " ...";
 
@@ -472,7 +469,7 @@ namespace NSFtoEMLConverter
         /// Multi-valued items such as several recipients yield just the first one.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static String convertemailaddresstoString(object item)
+        static String GetItemText(object item)
         {
 
             // A missing value gives AppConstants.null_type instead of null, so callers can use

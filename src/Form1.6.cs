@@ -50,19 +50,19 @@ public partial class Form1 : Form
                 {
                 }
 
-                fromTextBox.Text = mail.from;
-                subjectTextBox.Text = mail.subject;
-                dateTextBox.Text = mail.dates;
-                toTextBox.Text = mail.to;
-                ccTextBox.Text = mail.cc;
-                bccTextBox.Text = mail.bcc;
-                detailsTextBox.Text = details;
+                row1ValueLabel.Text = mail.from;
+                row2ValueLabel.Text = mail.subject;
+                sideValueLabel.Text = mail.dates;
+                row3ValueLabel.Text = mail.to;
+                row4ValueLabel.Text = mail.cc;
+                row5ValueLabel.Text = mail.bcc;
+                textRichTextBox.Text = details;
                 htmlBody = mail.body;
                 plainBody = mail.plainbody;
-                previewTabControl.SelectedTab = htmlTabPage;
+                previewTabControl.SelectedTab = previewTabPage;
                 htmlBody = htmlBody.Replace(ResourceStrings.StringTable.GetString(15810),
                     ResourceStrings.StringTable.GetString(15822));
-                detailsTextBox.Text += plainBody;
+                textRichTextBox.Text += plainBody;
                 string htmlPath = attachmentFolder + ResourceStrings.StringTable.GetString(15830);
                 StreamWriter writer = new StreamWriter(htmlPath);
                 if (htmlBody != null)
@@ -86,8 +86,8 @@ public partial class Form1 : Form
                         "");
                     if (plainBody == "")
                     {
-                        plainBody = HtmlToText(htmlBody);
-                        detailsTextBox.Text += plainBody;
+                        plainBody = ExportOptions.ConvertHtmlToText(htmlBody);
+                        textRichTextBox.Text += plainBody;
                     }
 
                     writer.Write(htmlBody);
@@ -146,11 +146,11 @@ public partial class Form1 : Form
                 {
                 }
 
-                fromTextBox.Text = mail.from;
-                subjectTextBox.Text = mail.subject;
-                dateTextBox.Text = mail.startdate;
-                detailsTextBox.Text = details;
-                previewTabControl.SelectedTab = htmlTabPage;
+                row1ValueLabel.Text = mail.from;
+                row2ValueLabel.Text = mail.subject;
+                sideValueLabel.Text = mail.startdate;
+                textRichTextBox.Text = details;
+                previewTabControl.SelectedTab = previewTabPage;
                 string htmlPath = attachmentFolder + ResourceStrings.StringTable.GetString(15830);
                 StreamWriter writer = new StreamWriter(htmlPath);
                 writer.Write(html);
@@ -192,10 +192,10 @@ public partial class Form1 : Form
                 }
 
                 details += ResourceStrings.StringTable.GetString(14228);
-                fromTextBox.Text = mail.from;
-                subjectTextBox.Text = mail.subject;
-                dateTextBox.Text = mail.startdate;
-                detailsTextBox.Text = details;
+                row1ValueLabel.Text = mail.from;
+                row2ValueLabel.Text = mail.subject;
+                sideValueLabel.Text = mail.startdate;
+                textRichTextBox.Text = details;
                 previewTabControl.SelectedTab = textTabPage;
                 string htmlPath = attachmentFolder + ResourceStrings.StringTable.GetString(15830);
                 StreamWriter writer = new StreamWriter(htmlPath);
@@ -521,7 +521,7 @@ public partial class Form1 : Form
                          ResourceStrings.StringTable.GetString(14228);
                 }
 
-                detailsTextBox.Text = details;
+                textRichTextBox.Text = details;
                 previewTabControl.SelectedTab = textTabPage;
             }
         }

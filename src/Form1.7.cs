@@ -287,14 +287,14 @@ namespace NSFtoEMLConverter
 
                 // These tree updates go through Invoke so that they run on the thread that owns
                 // the TreeView control.
-                cunuTVftah.Invoke((MethodInvoker)delegate
+                folderTreeView.Invoke((MethodInvoker)delegate
                 {
-                    cunuTVftah.Nodes.Clear();
+                    folderTreeView.Nodes.Clear();
                 });
 
-                cunuTVftah.Invoke((MethodInvoker)delegate
+                folderTreeView.Invoke((MethodInvoker)delegate
                 {
-                    cunuTVftah.Nodes.Add(Path.GetFileName(currentPath));
+                    folderTreeView.Nodes.Add(Path.GetFileName(currentPath));
                 });
 
 
@@ -455,7 +455,7 @@ namespace NSFtoEMLConverter
                     folderpath = folderpath.Replace(@"(", "");
                     folderpath = folderpath.Replace(@")", "");
 
-                    BuildTreeNodes(cunuTVftah, folderpath, '\\');
+                    BuildTreeNodes(folderTreeView, folderpath, '\\');
 
                 }
                 for (int i = 0; i < UserFolders.Count; i++)
@@ -466,7 +466,7 @@ namespace NSFtoEMLConverter
                     folderpath = folderpath.Replace(@"\(", "");
                     folderpath = folderpath.Replace(@"(", "");
                     folderpath = folderpath.Replace(@")", "");
-                    BuildTreeNodes(cunuTVftah, folderpath, '\\');
+                    BuildTreeNodes(folderTreeView, folderpath, '\\');
                 }
 
                 for (int i = 0; i < SystemFolders.Count; i++)
@@ -483,21 +483,21 @@ namespace NSFtoEMLConverter
                     if(folderpath.Contains(@"\VIEW"))
                     {
                         folderpath = folderpath.Replace(@"\VIEW\", "");
-                        BuildTreeNodes(cunuTVftah, folderpath, '\\');
+                        BuildTreeNodes(folderTreeView, folderpath, '\\');
                     }
                     else
                     {
                         folderpath = folderpath.Replace(@"\Mail\", @"");
-                        BuildTreeNodes(cunuTVftah, folderpath, '\\');
+                        BuildTreeNodes(folderTreeView, folderpath, '\\');
                     }
                   
                     
                 }
                 progressBar.Value = 0;
                 statusLabel.Text = "";
-                cunuTVftah.Invoke((MethodInvoker)delegate
+                folderTreeView.Invoke((MethodInvoker)delegate
                 {
-                    cunuTVftah.ExpandAll();
+                    folderTreeView.ExpandAll();
                 });
 
                 this.Enabled = true;
@@ -521,10 +521,10 @@ namespace NSFtoEMLConverter
         private void ShowExportOptions(object sender, EventArgs e)
         {
            
-            if (cunuTVftah.Nodes.Count == 0)
+            if (folderTreeView.Nodes.Count == 0)
                 return;
             // Only the children of the root node are counted. A result of 0 blocks the export.
-            int totalItems = TotalItems(cunuTVftah.Nodes[0].Nodes);
+            int totalItems = TotalItems(folderTreeView.Nodes[0].Nodes);
           
             if (totalItems == 0)
             {
@@ -535,7 +535,7 @@ namespace NSFtoEMLConverter
             export.Owner = this;
             export.database = database;
             export.tempPath = attachmentFolder;
-            export.treeView = this.cunuTVftah;
+            export.treeView = this.folderTreeView;
             export.defolderlist = DefaultFolders;
             export.sysdefolderlist = SystemFolders;
             export.userdefolderlist = UserFolders;
@@ -603,10 +603,10 @@ namespace NSFtoEMLConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowOffice365Export(object sender, EventArgs e)
         {
-            if (cunuTVftah.Nodes.Count == 0)
+            if (folderTreeView.Nodes.Count == 0)
                 return;
 
-            int totalItems = TotalItems(cunuTVftah.Nodes[0].Nodes);
+            int totalItems = TotalItems(folderTreeView.Nodes[0].Nodes);
 
             if (totalItems == 0)
             {
@@ -637,7 +637,7 @@ namespace NSFtoEMLConverter
           
             export.database = database;
             export.tempPath = attachmentFolder;
-            export.treeView = this.cunuTVftah;
+            export.treeView = this.folderTreeView;
             export.defolderlist = DefaultFolders;
             export.sysdefolderlist = SystemFolders;
             export.userdefolderlist = UserFolders;

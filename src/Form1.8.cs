@@ -4,10 +4,7 @@ using System.Xml.Linq;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
-using Aspose.Email.Mail;
-using Microsoft.Exchange.WebServices.Data;
 using Aspose.Email.Mapi;
-using Converter;
 
 namespace NSFtoEMLConverter
 {
@@ -17,13 +14,13 @@ namespace NSFtoEMLConverter
 		private void OnExportClick(object o, EventArgs @as)
 		{
 			// With no tree loaded there is nothing to export, so the click does nothing.
-			if (cunuTVftah.Nodes.Count == 0)
+			if (folderTreeView.Nodes.Count == 0)
 			{
 				return;
 			}
 			// The export needs at least one entry under the first root node; an empty count shows
 			// a message and stops before the dialog is built.
-			if (jlYimGryyp(cunuTVftah.Nodes[0].Nodes) == 0)
+			if (TotalItems(folderTreeView.Nodes[0].Nodes) == 0)
 			{
 				MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(20922), ResourceStrings.StringTable.BhcqU5bufY(12348));
 				return;
@@ -51,7 +48,7 @@ namespace NSFtoEMLConverter
 			}
 			by.database = database;
 			by.tempPath = attachmentFolder;
-			by.treeView = cunuTVftah;
+			by.treeView = folderTreeView;
 			by.defolderlist = DefaultFolders;
 			by.sysdefolderlist = SystemFolders;
 			by.userdefolderlist = UserFolders;
@@ -157,7 +154,7 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ApplyTreeImages()
 		{
-			cunuTVftah.ImageList = FolderImages;
+			folderTreeView.ImageList = FolderImages;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateActivationState()
@@ -192,24 +189,24 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BeginTreeUpdate()
 		{
-			cunuTVftah.BeginUpdate();
+			folderTreeView.BeginUpdate();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void EndTreeUpdate()
 		{
-			cunuTVftah.EndUpdate();
+			folderTreeView.EndUpdate();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void EnableFolderTree()
 		{
-			cunuTVftah.Enabled = true;
+			folderTreeView.Enabled = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReenableFolderTree()
 		{
-			cunuTVftah.Enabled = true;
+			folderTreeView.Enabled = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -232,17 +229,17 @@ namespace NSFtoEMLConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ClearFolderTree()
         {
-            cunuTVftah.Nodes.Clear();
+            folderTreeView.Nodes.Clear();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void ResumeFolderTree()
 		{
-			cunuTVftah.Enabled = true;
+			folderTreeView.Enabled = true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ExpandFolderTree()
 		{
-			cunuTVftah.ExpandAll();
+			folderTreeView.ExpandAll();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
         private static void IgnoreFormClosed(object o, FormClosedEventArgs @as)

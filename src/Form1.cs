@@ -23,57 +23,57 @@ namespace NSFtoEMLConverter
         /// in the form's control tree are disposed along with the form by base.Dispose, not through
         /// the components container.
         /// </summary>
-        private SplitContainer mainSplit;
-        private TreeView folderTree;
-        private SplitContainer contentSplit;
-        private WebBrowser mailPreview;
-        private StatusStrip statusBar;
+        private SplitContainer mainSplitContainer;
+        private TreeView folderTreeView;
+        private SplitContainer rightSplitContainer;
+        private WebBrowser previewBrowser;
+        private StatusStrip statusStrip;
         /// <summary>
         /// An ImageList is a component rather than a control, so it is not released with the child
         /// controls. It is freed through components only if it was created with that container.
         /// </summary>
         private ImageList FolderImages;
-        private FolderBrowserDialog exportFolderDialog;
-        private OpenFileDialog nsfFileDialog;
-        private Label labelSourcePath;
-        private Label labelFolderCount;
-        private Label labelMailCount;
-        private Label labelSubjectHint;
-        private Label labelDatabase;
-        private Label labelTargetPath;
-        private TabControl mainTabs;
-        private TabPage tabMailList;
-        private TabPage tabLog;
-        private RichTextBox logBox;
-        private SplitContainer listSplit;
+        private FolderBrowserDialog folderBrowserDialog;
+        private OpenFileDialog openFileDialog;
+        private Label row5ValueLabel;
+        private Label row5CaptionLabel;
+        private Label row4ValueLabel;
+        private Label row4CaptionLabel;
+        private Label row3ValueLabel;
+        private Label row3CaptionLabel;
+        private TabControl previewTabControl;
+        private TabPage previewTabPage;
+        private TabPage textTabPage;
+        private RichTextBox textRichTextBox;
+        private SplitContainer previewSplitContainer;
         private ListView fileListView;
         /// <summary>
         /// The progress bar and the status labels are items of statusBar, not standalone controls.
         /// They are released when the strip itself is disposed.
         /// </summary>
         private ToolStripProgressBar progressBar;
-        private ToolStripStatusLabel statusMessage;
+        private ToolStripStatusLabel progressLabel;
         private ToolStripStatusLabel statusLabel;
-        private RibbonTab homeTab;
-        private RibbonTab exportTab;
-        private RibbonPanel clipboardPanel;
-        private RibbonPanel exportPanel;
-        private RibbonPanel settingsPanel;
-        private RibbonPanel helpPanel;
-        private RibbonButton openButton;
-        private RibbonSeparator separatorAfterOpen;
-        private RibbonButton saveButton;
-        private RibbonSeparator separatorAfterSave;
-        private RibbonButton convertButton;
-        private RibbonSeparator separatorAfterConvert;
-        private RibbonButton cancelButton;
-        private RibbonButton browseButton;
-        private RibbonButton activateButton;
-        private RibbonButton aboutButton;
-        private RibbonSeparator separatorAfterAbout;
-        private RibbonButton helpButton;
-        private RibbonSeparator separatorAfterHelp;
-        private RibbonButton exitButton;
+        private RibbonTab fileRibbonTab;
+        private RibbonTab helpRibbonTab;
+        private RibbonPanel fileRibbonPanel;
+        private RibbonPanel exitRibbonPanel;
+        private RibbonPanel helpRibbonPanel1;
+        private RibbonPanel helpRibbonPanel2;
+        private RibbonButton openRibbonButton;
+        private RibbonSeparator ribbonSeparator1;
+        private RibbonButton fileRibbonButton2;
+        private RibbonSeparator ribbonSeparator2;
+        private RibbonButton fileRibbonButton3;
+        private RibbonSeparator ribbonSeparator3;
+        private RibbonButton helpRibbonButton;
+        private RibbonButton exitRibbonButton;
+        private RibbonButton helpRibbonButton1;
+        private RibbonButton helpRibbonButton2;
+        private RibbonSeparator ribbonSeparator4;
+        private RibbonButton settingsRibbonButton;
+        private RibbonSeparator ribbonSeparator5;
+        private RibbonButton helpExitRibbonButton;
         /// <summary>
         /// A FastObjectListView works in virtual mode. Its rows come from the model objects handed
         /// to the list, so each OLVColumn reads its cell value from those objects rather than from
@@ -82,55 +82,55 @@ namespace NSFtoEMLConverter
         private FastObjectListView MailList;
         private OLVColumn nameColumn;
         private OLVColumn typeColumn;
-        private OLVColumn toColumn;
-        private OLVColumn dateColumn;
-        private OLVColumn sizeColumn;
+        private OLVColumn textColumn1;
+        private OLVColumn textColumn2;
+        private OLVColumn textColumn3;
         /// <summary>
         /// As with FolderImages, this ImageList is released through components only if it was
         /// created with that container.
         /// </summary>
-        private ImageList mailIcons;
-        private OLVColumn attachmentColumn;
-        private OLVColumn folderColumn;
-        private OLVColumn statusColumn;
-        private Label labelNotesPath;
-        private Label labelOutputPath;
-        private Label labelLicense;
-        private Label labelUser;
-        private Label labelServer;
-        private Label labelVersion;
-        private Panel progressPanel;
-        private Label labelPercent;
-        private Label labelEta;
-        private Label labelElapsed;
-        private ToolStrip toolbar;
+        private ImageList mailImages;
+        private OLVColumn textColumn4;
+        private OLVColumn textColumn5;
+        private OLVColumn textColumn6;
+        private Label row1CaptionLabel;
+        private Label row1ValueLabel;
+        private Label sideCaptionLabel;
+        private Label row2ValueLabel;
+        private Label sideValueLabel;
+        private Label row2CaptionLabel;
+        private Panel footerPanel;
+        private Label footerRightLabel;
+        private Label footerMiddleLabel;
+        private Label footerLeftLabel;
+        private ToolStrip mainToolStrip;
         /// <summary>
         /// The toolbar buttons and the ribbon buttons cover the same set of commands: open, save,
         /// convert, cancel, browse, help and exit. When one of these commands changes, both strips
         /// need to be kept in step.
         /// </summary>
-        private ToolStripButton toolOpen;
-        private ToolStripSeparator toolSeparatorOne;
-        private ToolStripButton toolSave;
-        private ToolStripSeparator toolSeparatorTwo;
-        private ToolStripButton toolConvert;
-        private ToolStripSeparator toolSeparatorThree;
-        private ToolStripButton toolCancel;
-        private ToolStripSeparator toolSeparatorFour;
-        private ToolStripButton toolBrowse;
-        private ToolStripSeparator toolSeparatorFive;
-        private ToolStripButton toolHelp;
-        private ToolStripSeparator toolSeparatorSix;
-        private ToolStripButton toolExit;
-        private MenuStrip menuBar;
-        private ToolStripMenuItem fileMenu;
-        private ToolStripMenuItem editMenu;
-        private ToolStripMenuItem viewMenu;
-        private ToolStripMenuItem toolsMenu;
-        private ToolStripMenuItem optionsMenu;
-        private ToolStripMenuItem activationMenu;
-        private ToolStripMenuItem languageMenu;
-        private ToolStripMenuItem windowMenu;
+        private ToolStripButton loadButton;
+        private ToolStripSeparator toolSeparator1;
+        private ToolStripButton exportOptionsButton;
+        private ToolStripSeparator toolSeparator2;
+        private ToolStripButton exportButton;
+        private ToolStripSeparator toolSeparator3;
+        private ToolStripButton office365Button;
+        private ToolStripSeparator toolSeparator4;
+        private ToolStripButton activateButton;
+        private ToolStripSeparator toolSeparator5;
+        private ToolStripButton helpButton;
+        private ToolStripSeparator toolSeparator6;
+        private ToolStripButton exitButton;
+        private MenuStrip mainMenuStrip;
+        private ToolStripMenuItem fileMenuItem;
+        private ToolStripMenuItem openMenuItem;
+        private ToolStripMenuItem scanMenuItem;
+        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem helpMenuItem;
+        private ToolStripMenuItem settingsMenuItem;
+        private ToolStripMenuItem websiteMenuItem;
+        private ToolStripMenuItem activationMenuItem;
         private ToolStripMenuItem ActivateMenuItem;
         #endregion
         #region '' 現在のパス ''
