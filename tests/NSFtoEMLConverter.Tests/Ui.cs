@@ -103,7 +103,8 @@ namespace NSFtoEMLConverter.Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         public readonly List<string> Messages = new List<string>();
         public string FileToOpen;
-        public bool AnswerNo;
+        /// <summary>Called on each tick for every other visible form, such as the export dialog.</summary>
+        public Action<Form> OnOtherForm;
 
         public DialogAnswerer()
         {
@@ -125,7 +126,7 @@ namespace NSFtoEMLConverter.Tests
                     FieldInfo text = form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                         .First(f => f.FieldType == typeof(string) && f.Name.Contains("text"));
                     Messages.Add((string)text.GetValue(form));
-                    Click(form, AnswerNo ? new[] { "No" } : new[] { "Yes", "OK" });
+                    Click(form, new[] { "Yes", "OK" });
                 }
                 else if (type == "DialogForm" && Ui.Descendants(form).OfType<Button>().Any(b => b.Text.Replace("&", "") == "Open"))
                 {
@@ -136,6 +137,10 @@ namespace NSFtoEMLConverter.Tests
                 else if (type == "DialogForm")
                 {
                     Click(form, new[] { "OK" });
+                }
+                else if (OnOtherForm != null)
+                {
+                    OnOtherForm(form);
                 }
             }
         }

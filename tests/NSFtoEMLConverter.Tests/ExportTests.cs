@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+
+namespace NSFtoEMLConverter.Tests
+{
+    public class ExportTests
+    {
+        internal const string Views =
+            "<view name='Inbox'>" +
+            "<document><item name='From'>Ann Lee &lt;ann@example.org&gt;</item>" +
+            "<item name='SendTo'>Bob &lt;bob@example.org&gt;;cy@example.org</item>" +
+            "<item name='CopyTo'>dee@example.org</item><item name='Subject'>Figures</item>" +
+            "<item name='Body'><mime type='multipart' subtype='mixed'>" +
+            "<mime type='text' subtype='html' encoding='7-bit encoding'>&lt;b class=3D\"x\"&gt;Hello=\n there&lt;/b&gt;</mime></mime></item>" +
+            "<item name='$FILE' file='a.txt'>aGVsbG8=</item></document>" +
+            "<document><item name='From'>cy@example.org</item><item name='SendTo'>bob@example.org</item>" +
+            "<item name='Subject'>Plain</item><item name='Body'><mime type='text' subtype='plain'>Just text</mime></item></document>" +
+            "</view>" +
+            "<view name='Sent'><document><item name='From'>bob@example.org</item><item name='Subject'>Sent one</item>" +
+            "<item name='Body'><mime type='text' subtype='plain'>Thanks</mime></item></document></view>";
+
+        /// <summary>
+        /// Loads the views, ticks the given folders, opens Export options and, as a user would,
+        /// picks the format radio, browses to the destination, clicks Convert and, once the
+        /// export is done, Cancel. Returns the messages shown.
+        /// </summary>
+        internal static List<string> Export(string views, string radio, string destination, params string[] ticked)
+        {
+            string path = LoadTests.WriteDatabase(Ui.NewFolder(), views);
+            Form1 form = Ui.OpenMainWindow();
+            try
+            {
+                LoadTests.Load(form, path).Dispose();
+                TreeView tree = Ui.Get<TreeView>(form, "folderTreeView");
+                foreach (TreeNode node in tree.Nodes[0].Nodes)
+                {
+                    node.Checked = ticked.Contains(node.Text);
+                }
+                using (DialogAnswerer answerer = new DialogAnswerer())
+                {
+                    int step = 0;
+                    DateTime deadline = DateTime.Now.AddSeconds(60);
+                    answerer.OnOtherForm = dialog =>
+                    {
+                        ExportOptions export = dialog as ExportOptions;
+                        if (export == null)
+                        {
+                            return;
+                        }
+                        if (step == 0)
+                        {
+                            step = 1;
+                            Ui.Get<RadioButton>(export, radio).PerformClick();
+                            Ui.Get<FolderBrowserDialog>(export, "folderBrowserDialog").SelectedPath = destination;
+                            export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "browseButton").PerformClick));
+                        }
+                        else if (step == 1 && Ui.Get<TextBox>(export, "pathTextBox").Text == destination)
+                        {
+                            step = 2;
+                            export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "buttonExport").PerformClick));
+                        }
+                        else if (step == 2 && (answerer.Messages.Contains("[23306]") || DateTime.Now > deadline))
+                        {
+                            step = 3;
+                            export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "closeButton").PerformClick));
+                        }
+                    };
+                    Ui.Get<ToolStripButton>(form, "exportOptionsButton").PerformClick();
+                    return answerer.Messages;
+                }
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SaveAsEmlWritesOneMessageFileAMailOfTheTickedFolder()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            List<string> messages = Export(Views, "secondFormatRadio", destination, "Inbox");
+            Assert.Contains("[23306]", messages);
+            // The folder joins the destination, a hidden separator and the folder's path.
+            string inbox = destination + "[12570]/Inbox";
+            string[] files = Directory.GetFiles(inbox).OrderBy(f => f).ToArray();
+            Assert.Equal(new[] { "Figures~1.eml", "Plain~2.eml" }, files.Select(Path.GetFileName));
+            MimeKit.MimeMessage first = MimeKit.MimeMessage.Load(files[0]);
+            Assert.Equal("Figures", first.Subject);
+            Assert.Equal("ann@example.org", first.From.Mailboxes.Single().Address);
+            Assert.Equal(new[] { "bob@example.org", "cy@example.org" }, first.To.Mailboxes.Select(m => m.Address));
+            Assert.StartsWith("<HTML", first.HtmlBody);
+            Assert.EndsWith("<b class=\"x\">Hello there</b>", first.HtmlBody);
+            Assert.Equal("a.txt", first.Attachments.OfType<MimeKit.MimePart>().Single().FileName);
+            Assert.False(Directory.Exists(destination + "[12570]/Sent"));
+        }
+    
+        [Fact]
+        public void SaveAsMboxWritesTheFolderIntoOneTextFile()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            Export(Views, "topRightRadio", destination, "Inbox");
+            string text = File.ReadAllText(destination + "[12570]/Inbox/Inbox.txt");
+            string[] parts = text.Split(new[] { "Export::" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.StartsWith("Export::", text);
+            Assert.Equal(2, parts.Length);
+            Assert.Contains("Subject: Figures", parts[0]);
+            Assert.Contains("Subject: Plain", parts[1]);
+        }
+
+        [Fact]
+        public void SaveAsEmlxWritesLengthMessageAndPlist()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            Export(Views, "rightMiddleRadio", destination, "Inbox");
+            byte[] file = File.ReadAllBytes(destination + "[12570]/Inbox/Figures~1.msg");
+            string text = System.Text.Encoding.UTF8.GetString(file);
+            int newline = text.IndexOf('\n');
+            int length = int.Parse(text.Substring(0, newline));
+            MimeKit.MimeMessage message = MimeKit.MimeMessage.Load(new MemoryStream(file, newline + 1, length));
+            Assert.Equal("Figures", message.Subject);
+            Assert.Equal("a.txt", message.Attachments.OfType<MimeKit.MimePart>().Single().FileName);
+            Assert.StartsWith("<?xml", System.Text.Encoding.UTF8.GetString(file, newline + 1 + length, file.Length - newline - 1 - length));
+        }
+
+        [Fact]
+        public void SaveAsPstWritesTheTickedFoldersIntoOneListing()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            // The name joins the date and time; under this culture they hold no "/".
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Export(Views, "defaultFormatRadio", destination, "Inbox", "Sent");
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+            string pst = Directory.GetFiles(Path.GetDirectoryName(destination)).Single(f => Path.GetFileName(f).StartsWith("out[12570][23068]"));
+            XElement root = XDocument.Load(pst).Root;
+            string[] folders = root.Elements("folder").Select(f => (string)f.Attribute("name")).ToArray();
+            Assert.Equal(new[] { "[362]", "[23096]", "[23116]", "[23134]", "[23148]", "[23164]", "[23188]", "Inbox", "Sent" }, folders);
+            XElement[] inbox = root.Elements("folder").Single(f => (string)f.Attribute("name") == "Inbox").Elements("message").ToArray();
+            Assert.Equal(2, inbox.Length);
+            Assert.Equal("Figures", (string)inbox[0].Attribute("subject"));
+            Assert.Equal("Ann Lee", (string)inbox[0].Attribute("sender"));
+            Assert.Contains(inbox[0].Elements("recipient"), r => (string)r.Attribute("address") == "bob@example.org");
+            Assert.EndsWith("Hello there</b>", inbox[0].Element("body").Value);
+            Assert.Equal("a.txt", (string)inbox[0].Element("attachment").Attribute("name"));
+            Assert.Single(root.Elements("folder").Single(f => (string)f.Attribute("name") == "Sent").Elements("message"));
+        }
+
+        [Fact]
+        public void APstNameWithSlashedDatesMakesNoFile()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            ExportOptions export = new ExportOptions();
+            Ui.Set(export, "lastPath", destination);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                export.CreatePST();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Null(Ui.Get<object>(export, "personalStorage"));
+            Assert.Empty(Directory.GetFileSystemEntries(Path.GetDirectoryName(destination)));
+        }
+    }
+}
