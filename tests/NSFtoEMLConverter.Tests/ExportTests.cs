@@ -181,5 +181,68 @@ namespace NSFtoEMLConverter.Tests
             Assert.Null(Ui.Get<object>(export, "personalStorage"));
             Assert.Empty(Directory.GetFileSystemEntries(Path.GetDirectoryName(destination)));
         }
+    
+        [Fact]
+        public void TheTrialExportsAtMostThirtyItemsAFolder()
+        {
+            string documents = string.Concat(Enumerable.Range(1, 31).Select(i =>
+                "<document><item name='Subject'>Mail " + i + "</item><item name='From'>a@example.org</item></document>"));
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            Export("<view name='Inbox'>" + documents + "</view>", "secondFormatRadio", destination, "Inbox");
+            Assert.Equal(30, Directory.GetFiles(destination + "[12570]/Inbox").Length);
+        }
+
+        [Fact]
+        public void TheDialogDoesNotOpenWhenTheFoldersHoldNothing()
+        {
+            string path = LoadTests.WriteDatabase(Ui.NewFolder(), "<view name='Inbox'/><view name='Sent'/>");
+            Form1 form = Ui.OpenMainWindow();
+            try
+            {
+                LoadTests.Load(form, path).Dispose();
+                using (DialogAnswerer answerer = new DialogAnswerer())
+                {
+                    bool opened = false;
+                    answerer.OnOtherForm = dialog => opened |= dialog is ExportOptions;
+                    Ui.Get<ToolStripButton>(form, "exportOptionsButton").PerformClick();
+                    Ui.Pump(300);
+                    Assert.False(opened);
+                    Assert.Contains("Empty folder, select non-empty folder", answerer.Messages);
+                }
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("caf=C3=A9 =3D ok", "café = ok")]
+        [InlineData("soft=\r\nbreak and =\nbare", "softbreak and bare")]
+        [InlineData("a = b =ZZ end=", "a = b =ZZ end=")]
+        public void QuotedPrintableTextIsDecoded(string encoded, string text)
+        {
+            encoded = encoded.Replace("\\r", "\r").Replace("\\n", "\n");
+            Assert.Equal(text, Ui.Call(new ExportOptions(), "convertQptoText", encoded));
+        }
+
+        [Fact]
+        public void MessageFilesSplitAddressesIntoNamesAndMailboxes()
+        {
+            string folder = Ui.NewFolder();
+            string attachment = Path.Combine(folder, "a.txt");
+            File.WriteAllText(attachment, "hello");
+            string eml = Path.Combine(folder, "m.eml");
+            Ui.Call(new ExportOptions(), "write2EmlMsg", eml, "", "Body text", "text", attachment + "~EMLINE~",
+                "Ann Lee <ann@example.org>", " Bob <bob@example.org>;cy@example.org; ", "", "Hi");
+            MimeKit.MimeMessage message = MimeKit.MimeMessage.Load(eml);
+            MimeKit.MailboxAddress sender = message.From.Mailboxes.Single();
+            Assert.Equal("Ann Lee", sender.Name);
+            Assert.Equal("ann@example.org", sender.Address);
+            Assert.Equal(new[] { "Bob|bob@example.org", "|cy@example.org" }, message.To.Mailboxes.Select(m => m.Name + "|" + m.Address));
+            Assert.Equal("Body text", message.TextBody);
+            Assert.Equal("hello", new StreamReader(((MimeKit.MimePart)message.Attachments.Single()).Content.Open()).ReadToEnd());
+        }
     }
 }
