@@ -20,7 +20,7 @@ namespace Paravit
         public bool Sortable { get; set; }
 
         /// <summary>The value of the member named by AspectName, or "" when the object has none.</summary>
-        public string GetStringValue(object model)
+        internal string GetStringValue(object model)
         {
             if (model == null || string.IsNullOrEmpty(AspectName))
             {
