@@ -5,6 +5,8 @@
 //   <item name="Body"><mime type="multipart" subtype="mixed">
 //     <mime type="text" subtype="html" encoding="Base64">PGI+SGk8L2I+</mime></mime></item>
 //   <item name="$FILE" file="a.txt">aGVsbG8=</item></document></view></database>
+// A Body item that holds neither <mime> nor <value>s is a rich-text item: its Values is its
+// text as one string. Every other item's Values, and GetItemValue for any item, is an array.
 // Only the members that the program calls are here.
 using System;
 using System.IO;
@@ -158,7 +160,7 @@ namespace Domino
         public object GetItemValue(string name)
         {
             NotesItem item = GetFirstItem(name);
-            return item == null ? new object[] { "" } : item.Values;
+            return item == null ? new object[] { "" } : item.ValueArray;
         }
 
         public NotesEmbeddedObject GetAttachment(string fileName)
@@ -206,9 +208,25 @@ namespace Domino
             get { return string.Join(";", values); }
         }
 
+        /// <summary>A rich-text item's text as one string; every other item's values as an array.</summary>
         public object Values
         {
+            get { return IsRichText ? (object)content : ValueArray; }
+        }
+
+        internal object[] ValueArray
+        {
             get { return values.Cast<object>().ToArray(); }
+        }
+
+        /// <summary>A Body item that holds neither MIME parts nor value elements.</summary>
+        private bool IsRichText
+        {
+            get
+            {
+                return string.Equals(Name, "Body", StringComparison.OrdinalIgnoreCase)
+                    && element.Element("mime") == null && !element.Elements("value").Any();
+            }
         }
 
         public NotesMIMEEntity GetMIMEEntity()

@@ -20,6 +20,8 @@ namespace NSFtoEMLConverter.Tests
             "</mime></item>" +
             "<item name='$FILE' file='a.txt'>aGVsbG8=</item></document>" +
             "<document><item name='From'>cy@example.org</item><item name='Subject'>No body</item></document>" +
+            "<document><item name='From'>dee@example.org</item><item name='Subject'>Trip</item>" +
+            "<item name='Body'>Tickets booked for Tuesday, seat 42.</item></document>" +
             "</view>" +
             "<view name='Calendar'><document><item name='From'>ann@example.org</item><item name='Subject'>Planning</item>" +
             "<item name='_StartDateTime'>2024-03-11 10:00</item><item name='_EndDateTime'>2024-03-11 11:00</item></document></view>" +
@@ -62,7 +64,7 @@ namespace NSFtoEMLConverter.Tests
             Form1 form = OpenLoaded();
             try
             {
-                MailLinkList[] mails = Select(form, "Inbox", 2);
+                MailLinkList[] mails = Select(form, "Inbox", 3);
                 MailLinkList first = mails[0];
                 Assert.Equal("ann@example.org", first.from);
                 Assert.Equal("bob@example.org", first.to);
@@ -81,6 +83,10 @@ namespace NSFtoEMLConverter.Tests
                 Assert.EndsWith("Hello Bob", Ui.Get<RichTextBox>(form, "textRichTextBox").Text);
                 Assert.Equal("a.txt", Ui.Get<ListView>(form, "fileListView").Items.Cast<ListViewItem>().Single().Text);
                 Assert.Equal("<b>Hello</b>", File.ReadAllText(Path.GetTempPath() + "[15830]"));
+
+                // A body without MIME is a rich-text item, read as its text.
+                Preview(form, 2);
+                Assert.EndsWith("Tickets booked for Tuesday, seat 42.", Ui.Get<RichTextBox>(form, "textRichTextBox").Text);
             }
             finally
             {
@@ -94,7 +100,7 @@ namespace NSFtoEMLConverter.Tests
             Form1 form = OpenLoaded();
             try
             {
-                MailLinkList second = Select(form, "Inbox", 2)[1];
+                MailLinkList second = Select(form, "Inbox", 3)[1];
                 Assert.Equal("No body", second.subject);
                 Assert.Equal("", second.body);
                 Assert.Equal("No", second.attachment);

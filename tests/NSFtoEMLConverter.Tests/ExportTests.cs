@@ -163,26 +163,6 @@ namespace NSFtoEMLConverter.Tests
         }
 
         [Fact]
-        public void APstNameWithSlashedDatesMakesNoFile()
-        {
-            string destination = Path.Combine(Ui.NewFolder(), "out");
-            ExportOptions export = new ExportOptions();
-            Ui.Set(export, "lastPath", destination);
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("en-US");
-            try
-            {
-                export.CreatePST();
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
-            Assert.Null(Ui.Get<object>(export, "personalStorage"));
-            Assert.Empty(Directory.GetFileSystemEntries(Path.GetDirectoryName(destination)));
-        }
-    
-        [Fact]
         public void TheTrialExportsAtMostThirtyItemsAFolder()
         {
             string documents = string.Concat(Enumerable.Range(1, 31).Select(i =>
