@@ -22,7 +22,7 @@ namespace NSFtoEMLConverter
             {
                 if (text[i] == '=')
                 {
-                    if (text.Substring(i + 1).StartsWith("\r\n"))
+                    if (i + 2 < text.Length && text[i + 1] == '\r' && text[i + 2] == '\n')
                     {
                         i += 2;
                         continue;
