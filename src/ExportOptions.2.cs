@@ -76,6 +76,8 @@ namespace NSFtoEMLConverter
             }
             catch (Exception ex)
             {
+                // A file that cannot be created or opened ends the export; the caller reports it.
+                throw;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -111,14 +113,13 @@ namespace NSFtoEMLConverter
                         try
                         {
                             // When splitting is on and the first file cannot be created, the
-                            // method returns without closing or re-enabling anything. Errors
-                            // inside CreatePST, however, are already caught there, so this handler
-                            // only sees errors that escape it.
+                            // error goes on to the handler at the end, which reports it and stops
+                            // the export.
                             CreatePST();
                         }
                         catch (Exception ex)
                         {
-                            return;
+                            throw;
                         }
                     }
                 }
@@ -150,12 +151,11 @@ namespace NSFtoEMLConverter
                             {
                                 if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
-                                    // The limit is read on the UI thread and here is scaled by
-                                    // 1024 only. The same box is scaled by 1024 * 1024 for the
-                                    // other two lists, so the same number means a smaller file
-                                    // limit for these folders. A non-numeric entry throws, and the
-                                    // catch below skips the size check for this folder.
-                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024; }));
+                                    // The limit is read on the UI thread and scaled from megabytes
+                                    // to bytes, as for the other two lists. A non-numeric entry
+                                    // throws, and the catch below skips the size check for this
+                                    // folder.
+                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
                                     if (iQCAfetmyG > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
@@ -217,14 +217,10 @@ namespace NSFtoEMLConverter
                             {
                                 if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
-                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024; }));
-                                    // Overwrites the value set by the Invoke above, so for this
-                                    // list the size limit is the box value times 1024 * 1024
-                                    // rather than times 1024. The product is an int, so large
-                                    // entries overflow; the exception is swallowed by the catch
-                                    // below and the folder is still exported into the current
-                                    // file.
-                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024 * 1024;
+                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
+                                    // Reads the box again, giving the same limit in bytes. The
+                                    // product is a long, so large entries do not overflow.
+                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
                                     if (iQCAfetmyG > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
@@ -271,7 +267,7 @@ namespace NSFtoEMLConverter
                             {
                                 if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
-                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024 * 1024;
+                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
                                     if (iQCAfetmyG > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
@@ -298,8 +294,8 @@ namespace NSFtoEMLConverter
                         }
                     }
                 }                
-                // The storage is closed here only on the normal path. If a ThreadAbortException
-                // ends the method early, this step is skipped.
+                // The storage is closed here on the normal path and by the error handler below.
+                // If a ThreadAbortException ends the method early, this step is skipped.
                 if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                 {
                     ClosePersonalStorage();
@@ -308,6 +304,14 @@ namespace NSFtoEMLConverter
             catch (ThreadAbortException ex)
             {
             }
+            catch (Exception ex)
+            {
+                // Any other error closes the storage, is shown and stops the export, which then
+                // ends as a cancelled one does.
+                ClosePersonalStorage();
+                MessageBox.Show(ex.Message);
+                cancelFlag = 1;
+            }
 
             // The cancel branch leaves the controls disabled and closes the form. The success
             // branch re-enables the controls so that another export can be started.
@@ -315,9 +319,8 @@ namespace NSFtoEMLConverter
             {
                 buttonExport.Invoke((MethodInvoker)(delegate { buttonExport.Cursor = System.Windows.Forms.Cursors.Default; }));
                 MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(23252), ResourceStrings.StringTable.BhcqU5bufY(23292));
-                // This runs on the worker thread, not through Invoke, which differs from how the
-                // controls above are updated.
-                this.Close();
+                // The form is closed on its own thread, as the controls above are updated.
+                this.Invoke(new MethodInvoker(this.Close));
             }
             else
             {

@@ -23,14 +23,13 @@ namespace NSFtoEMLConverter
                     NotesView view = database.GetView(o);
                     int entryCount = view.EntryCount;
                     // The view name comes straight from the caller. If the view is not found,
-                    // reading its properties throws, and the outer catch ends the export silently
-                    // with no status change.
+                    // reading its properties throws, and the outer catch shows the error and ends
+                    // the export.
                     entryCount.ToString();
                     NotesViewEntryCollection allEntries = view.AllEntries;
                     allEntries.Count.ToString();
-                    // text, text2 and emailSubject are declared outside the loop and not reset per
-                    // row. A document without Subject, StartDateTime or DueDate keeps the value
-                    // read for the previous row.
+                    // text, text2 and emailSubject are declared outside the loop and reset per
+                    // row, so a document without Subject, StartDateTime or DueDate has none.
                     string text = "";
                     string text2 = "";
                     string emailSubject = "";
@@ -67,6 +66,10 @@ namespace NSFtoEMLConverter
                             // text3 is cleared per row. It collects this row's attachment names as
                             // "a.doc;b.pdf;".
                             text3 = "";
+                            text = "";
+                            text2 = "";
+                            text4 = "";
+                            emailSubject = "";
                             NotesViewEntry nthEntry = allEntries.GetNthEntry(rowCount);
                             NotesDocument document = nthEntry.Document;
                             // Items is a COM array cast to object[]. Only Subject, StartDateTime
@@ -169,9 +172,9 @@ namespace NSFtoEMLConverter
                                         currentFolder.AddMapiMessageItem(calendar);
 
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
-
+                                        MessageBox.Show(ex.Message);
                                     }
                                 }
 
@@ -209,7 +212,7 @@ namespace NSFtoEMLConverter
                                 // characters of the cleaned subject.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = currentItemName + "\\" + fileName.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                    msgpath = currentItemName + "\\" + fileName.Substring(0, Math.Min(50, fileName.Length)) + "_" + rowCount.ToString() + ".msg";
                                 }
 
                                 //Creating New MapiTask to save as msg
@@ -305,9 +308,9 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -386,8 +389,8 @@ namespace NSFtoEMLConverter
                             {
 
                             }
-                            // The .pst branch also copies the body into the appointment. The .msg
-                            // branch below sets subject, location and dates only.
+                            // Both branches copy subject, location, body and dates into the
+                            // appointment.
                             if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
                             {
                                 MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
@@ -450,13 +453,13 @@ namespace NSFtoEMLConverter
                                             }
                                         }
                                         // If an error happens before this line, such as a failed
-                                        // extraction, the appointment is not added. The row still
-                                        // advances the status and progress.
+                                        // extraction, the appointment is not added and the error is
+                                        // shown. The row still advances the status and progress.
                                         currentFolder.AddMapiMessageItem(calendar);
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
-                                        
+                                        MessageBox.Show(ex.Message);
                                     }
 
                                 statusLabel.Invoke(method ?? (method = delegate
@@ -484,7 +487,7 @@ namespace NSFtoEMLConverter
                                 string msgpath = currentItemName + "\\" + fileName + "_" + rowCount.ToString() +".msg";
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = currentItemName + "\\" + fileName.Substring(0, 50) + "_" + rowCount.ToString() + ".msg";
+                                    msgpath = currentItemName + "\\" + fileName.Substring(0, Math.Min(50, fileName.Length)) + "_" + rowCount.ToString() + ".msg";
                                 }
 
                                 //Creating New MapiCalendar to save as msg
@@ -493,6 +496,7 @@ namespace NSFtoEMLConverter
                                 {
                                     calendar.Subject = emailSubject;
                                     calendar.Location = text3;
+                                    calendar.Body = emailBody;
                                     try
                                     {
                                         if (text != "")
@@ -574,9 +578,9 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
     }

@@ -11,6 +11,7 @@ using Domino;
 using System.Data.OleDb;
 using System.Resources;
 using System.Net.Mime;
+using System.Linq;
 
 namespace NSFtoEMLConverter
 {
@@ -18,9 +19,9 @@ namespace NSFtoEMLConverter
     {
         /// <summary>
         /// Exports every entry of the named view in the chosen format. Invoke is used for every
-        /// control update, so this can run off the UI thread. Failures are swallowed at two levels.
-        /// One bad entry is skipped and the loop goes on. An error before the loop ends the export
-        /// quietly.
+        /// control update, so this can run off the UI thread. Failures are shown at two levels.
+        /// One bad entry is skipped and the loop goes on. An error before the loop ends the
+        /// export.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ExportView2(string sqlquery)
@@ -76,8 +77,8 @@ namespace NSFtoEMLConverter
                     {
                         string body1;
                         // Any exception inside one entry, such as a date that DateTime.Parse
-                        // rejects, drops that entry only. The progress bar is then not advanced
-                        // for it.
+                        // rejects, drops that entry only and is shown. The progress bar is then
+                        // not advanced for it.
                         try
                         {
                             body1 = "";
@@ -231,9 +232,11 @@ namespace NSFtoEMLConverter
 
 
                                 // The row is each field wrapped by one resource string at both
-                                // ends and joined by another. The order here fixes the column
-                                // order and must match the header written before the loop.
-                                line = ResourceStrings.StringTable.GetString(25178) + nickName + ResourceStrings.StringTable.GetString(25184) + companyName + ResourceStrings.StringTable.GetString(25184) + jobTitle + ResourceStrings.StringTable.GetString(25184) + department + ResourceStrings.StringTable.GetString(25184) + postalAddress + ResourceStrings.StringTable.GetString(25184) + comment + ResourceStrings.StringTable.GetString(25184) + column7 + ResourceStrings.StringTable.GetString(25184) + column8 + ResourceStrings.StringTable.GetString(25184) + spouse + ResourceStrings.StringTable.GetString(25184) + children + ResourceStrings.StringTable.GetString(25184) + officePhone + ResourceStrings.StringTable.GetString(25184) + officeFax + ResourceStrings.StringTable.GetString(25184) + carPhone + ResourceStrings.StringTable.GetString(25184) + officePhone2 + ResourceStrings.StringTable.GetString(25184) + homePhone + ResourceStrings.StringTable.GetString(25184) + homeFax + ResourceStrings.StringTable.GetString(25184) + webSite + ResourceStrings.StringTable.GetString(25184) + officeZip + ResourceStrings.StringTable.GetString(25184) + officeCountry + ResourceStrings.StringTable.GetString(25184) + homeZip + ResourceStrings.StringTable.GetString(25184) + homeCountry + ResourceStrings.StringTable.GetString(25184) + birthday + ResourceStrings.StringTable.GetString(25184) + emailDisplayName + ResourceStrings.StringTable.GetString(25184) + emailAddress + ResourceStrings.StringTable.GetString(25184) + fullName + ResourceStrings.StringTable.GetString(25184) + column26 + ResourceStrings.StringTable.GetString(25184) + ttyPhone + ResourceStrings.StringTable.GetString(25184) + column28 + ResourceStrings.StringTable.GetString(25184) + column29 + ResourceStrings.StringTable.GetString(25184) + pager + ResourceStrings.StringTable.GetString(25184) + anniversary + ResourceStrings.StringTable.GetString(25184) + column32 + ResourceStrings.StringTable.GetString(25184) + column33 + ResourceStrings.StringTable.GetString(25184) + column34 + ResourceStrings.StringTable.GetString(25184) + column35 + ResourceStrings.StringTable.GetString(25184) + initials + ResourceStrings.StringTable.GetString(25184) + surname + ResourceStrings.StringTable.GetString(25184) + column38 + ResourceStrings.StringTable.GetString(25184) + officeStreet + ResourceStrings.StringTable.GetString(25184) + officeCity + ResourceStrings.StringTable.GetString(25184) + officeState + ResourceStrings.StringTable.GetString(25184) + homeStreet + ResourceStrings.StringTable.GetString(25184) + homeCity + ResourceStrings.StringTable.GetString(25184) + homeState + ResourceStrings.StringTable.GetString(25184) + firstName + ResourceStrings.StringTable.GetString(25184) + middleInitial + ResourceStrings.StringTable.GetString(25184) + lastName + ResourceStrings.StringTable.GetString(25184) + homeAddress + ResourceStrings.StringTable.GetString(25184) + column49 + ResourceStrings.StringTable.GetString(25184) + column50 + ResourceStrings.StringTable.GetString(25184) + otherAddress + ResourceStrings.StringTable.GetString(25184) + officeAddress + ResourceStrings.StringTable.GetString(25184) + column53 + ResourceStrings.StringTable.GetString(25178);
+                                // ends and joined by another; the wrapping string is doubled
+                                // inside a field. The order here fixes the column order and must
+                                // match the header written before the loop.
+                                string quote = ResourceStrings.StringTable.GetString(25178);
+                                line = quote + string.Join(ResourceStrings.StringTable.GetString(25184), new string[] { nickName, companyName, jobTitle, department, postalAddress, comment, column7, column8, spouse, children, officePhone, officeFax, carPhone, officePhone2, homePhone, homeFax, webSite, officeZip, officeCountry, homeZip, homeCountry, birthday, emailDisplayName, emailAddress, fullName, column26, ttyPhone, column28, column29, pager, anniversary, column32, column33, column34, column35, initials, surname, column38, officeStreet, officeCity, officeState, homeStreet, homeCity, homeState, firstName, middleInitial, lastName, homeAddress, column49, column50, otherAddress, officeAddress, column53 }.Select(value => value.Replace(quote, quote + quote))) + quote;
 
 
                                 line += Environment.NewLine;
@@ -334,11 +337,17 @@ namespace NSFtoEMLConverter
                                 {
                                     firstName = companyName;
                                 }
-                                // This replaces the whole name set. Nickname, display name,
-                                // file-under and the given name set above are not carried into it.
-                                // Only first, middle and last names survive, and initials and
-                                // surname may be set again just below.
+                                // This replaces the whole name set with first, middle and last
+                                // names. Nickname, display name and file-under are carried into
+                                // it, and so is a full name as given name. Initials and surname
+                                // may be set again just below.
+                                MapiContactNamePropertySet names = mapiContact1.NameInfo;
                                 mapiContact1.NameInfo = new MapiContactNamePropertySet(firstName, middleInitial, lastName);
+                                mapiContact1.NameInfo.Nickname = names.Nickname;
+                                mapiContact1.NameInfo.DisplayName = names.DisplayName;
+                                mapiContact1.NameInfo.FileUnder = names.FileUnder;
+                                if (fullName != "")
+                                    mapiContact1.NameInfo.GivenName = fullName;
 
                                 if (ttyPhone != "")
                                     mapiContact1.Telephones.TtyTddPhoneNumber = ttyPhone;
@@ -425,7 +434,7 @@ namespace NSFtoEMLConverter
                                 // kept.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = currentItemName + ResourceStrings.StringTable.GetString(12570) + fileName.Substring(0, 50) + ResourceStrings.StringTable.GetString(10990) + rowCount.ToString() + ResourceStrings.StringTable.GetString(23690);
+                                    msgpath = currentItemName + ResourceStrings.StringTable.GetString(12570) + fileName.Substring(0, Math.Min(50, fileName.Length)) + ResourceStrings.StringTable.GetString(10990) + rowCount.ToString() + ResourceStrings.StringTable.GetString(23690);
                                 }
                                 // This branch fills the contact in a fixed order without the
                                 // name-fallback logic of the mail-store branch. Later assignments
@@ -557,7 +566,7 @@ namespace NSFtoEMLConverter
                                 // characters.
                                 if (msgpath.Length > 250)
                                 {
-                                    msgpath = currentItemName + ResourceStrings.StringTable.GetString(12570) + fileName.Substring(0, 50) + ResourceStrings.StringTable.GetString(10990) + rowCount.ToString() + ResourceStrings.StringTable.GetString(25204);
+                                    msgpath = currentItemName + ResourceStrings.StringTable.GetString(12570) + fileName.Substring(0, Math.Min(50, fileName.Length)) + ResourceStrings.StringTable.GetString(10990) + rowCount.ToString() + ResourceStrings.StringTable.GetString(25204);
                                 }
                                 // The field mapping and override order match the MSG branch
                                 // exactly. Keep the two branches in step when changing either one.
@@ -687,7 +696,7 @@ namespace NSFtoEMLConverter
                         }
                         catch (Exception ex)
                         {
-
+                            MessageBox.Show(ex.Message);
                         }
                     }
 
@@ -703,7 +712,7 @@ namespace NSFtoEMLConverter
             }
             catch (Exception error)
             {
-
+                MessageBox.Show(error.Message);
             }
         }
     }

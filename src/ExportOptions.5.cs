@@ -133,8 +133,8 @@ namespace NSFtoEMLConverter
                 }
 
 
-                // One try wraps the whole loop, so a file that cannot be read stops all later
-                // attachments while the body below is still added.
+                // A file that cannot be read is left out; the attachments after it and the body
+                // below are still added.
                 try
                 {
                     // Mark the part as multipart/mixed
@@ -155,30 +155,30 @@ namespace NSFtoEMLConverter
 
                                 attachmentPart.ContentType = MediaType_enum.Application_octet_stream;
 
-                                // The extension test searches the whole lowered path, so a folder
-                                // or file name holding ".gif" anywhere takes this branch. ".jpeg"
-                                // does not contain ".jpg", so the two branches never overlap.
-                                if (attachmentPath.ToLower().Contains(".gif"))
+                                // The extension test looks at the end of the file name only.
+                                // ".jpeg" does not end in ".jpg", so the two branches never
+                                // overlap.
+                                if (attachmentName.ToLower().EndsWith(".gif"))
                                 {
                                 attachmentPart.ContentType = MediaType_enum.Image;
                                 attachmentPart.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (attachmentPath.ToLower().Contains(".jpg"))
+                                else if (attachmentName.ToLower().EndsWith(".jpg"))
                                 {
                                     attachmentPart.ContentType = MediaType_enum.Image;
                                     attachmentPart.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (attachmentPath.ToLower().Contains(".jpeg"))
+                                else if (attachmentName.ToLower().EndsWith(".jpeg"))
                                 {
                                     attachmentPart.ContentType = MediaType_enum.Image_jpeg;
                                     attachmentPart.ContentDisposition = ContentDisposition_enum.Inline;
                                 } 
-                                else if (attachmentPath.ToLower().Contains(".bmp"))
+                                else if (attachmentName.ToLower().EndsWith(".bmp"))
                                 {
-                                    attachmentPart.ContentType = MediaType_enum.Image_gif;
+                                    attachmentPart.ContentType = MediaType_enum.Image;
                                     attachmentPart.ContentDisposition = ContentDisposition_enum.Inline;
                                 }
-                                else if (attachmentPath.ToLower().Contains(".tiff"))
+                                else if (attachmentName.ToLower().EndsWith(".tiff"))
                                 {
                                     attachmentPart.ContentType = MediaType_enum.Image_tiff;
                                     attachmentPart.ContentDisposition = ContentDisposition_enum.Inline;
@@ -188,7 +188,14 @@ namespace NSFtoEMLConverter
                                 }
                                 attachmentPart.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
                                 attachmentPart.ContentDisposition_FileName = attachmentName;
-                                attachmentPart.DataFromFile(attachmentPath);
+                                try
+                                {
+                                    attachmentPart.DataFromFile(attachmentPath);
+                                }
+                                catch
+                                {
+                                    mainPart.ChildEntities.Remove(attachmentPart);
+                                }
                             }
                         }
                     }
@@ -223,10 +230,9 @@ namespace NSFtoEMLConverter
             }
             catch
             {
+                // No file was saved, so no path is returned.
+                return null;
             }
-            // The path is returned whether or not the save succeeded, because every failure above
-            // is caught and dropped; a caller cannot tell a written file from a missing one by
-            // this value.
             return filePath;
         }
 
@@ -262,10 +268,9 @@ namespace NSFtoEMLConverter
             result = source.Replace("\r\n", "");
             result = result.Replace("\r", "");
             result = result.Replace("\t", string.Empty);
-            // After this step the text holds no spaces or line breaks, so every ( )* in the
-            // patterns below matches only the empty string.
+            // After this step the text holds no line breaks, and each run of spaces is one space.
             result = Regex.Replace(result,
-                                  @"( )+", "");
+                                  @"( )+", " ");
 
             // Remove the header (prepare first by clearing attributes)
             result = Regex.Replace(result,
@@ -321,7 +326,7 @@ namespace NSFtoEMLConverter
                      RegexOptions.IgnoreCase);
             result = Regex.Replace(result, @"<( )*table( )*border(^>])*>", "", RegexOptions.IgnoreCase);
             result = Regex.Replace(result, @"<( )*tbody( )*([^>])*>", "", RegexOptions.IgnoreCase);
-            result = Regex.Replace(result, @"<!--[^>]* -->", "", RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, @"<!--[^>]*-->", "", RegexOptions.IgnoreCase);
             // A width tag shrinks to a lone '<' rather than vanishing.
             result = Regex.Replace(result, @"<( )*width( )*([^>]*)>", "<", RegexOptions.IgnoreCase);
             result = Regex.Replace(result, @":( )*mso( )*([^>]*)>", ">", RegexOptions.IgnoreCase);

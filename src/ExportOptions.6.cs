@@ -13,8 +13,8 @@ namespace NSFtoEMLConverter
 
         void ExportView(String viewName)
         {
-            // val holds the MIME headers of the latest message that had a MIME body; it is not
-            // reset per row, so a row without MIME passes on the previous row's headers.
+            // val holds the MIME headers of the row's message when it has a MIME body; it is
+            // reset per row, so a row without MIME has none.
             String val = "";
             // The body type is chosen per row below; "html" is only the starting value.
             String bodyType = "html";
@@ -37,6 +37,9 @@ namespace NSFtoEMLConverter
                         // because the export does not run on the UI thread.
                         progressBar.Invoke(new MethodInvoker(delegate { progressBar.Maximum = notesViewAllEntriesCollection.Count; }));
                     }
+                    // Each view counts its rows from zero, so the bar's Value stays within its
+                    // Maximum when several folders are exported one after another.
+                    progressBar.Invoke(new MethodInvoker(delegate { progressBar.Value = 0; }));
                     // When SoftwareAs is anything other than "demo", at most 30 rows are taken and
                     // the notice text is prepended to each body further down; when it is "demo",
                     // every entry in the view is exported.
@@ -62,12 +65,13 @@ namespace NSFtoEMLConverter
                     // unique.
                     for (int row = 1; row <= rowCount; row++)
                     {
-                        // Cancelling returns at once, skipping the txtFileOptn.Close at the end of
-                        // the loop for the text export.
+                        // Cancelling returns at once; the text export's file is then closed by
+                        // the finally block below.
                         if (cancelFlag == 1)
                         {
                             return;
                         }
+                        val = "";
                         String bodyContent = "";
                         String htmlContent = "";
                         String textAsciiValue = "";
@@ -139,10 +143,8 @@ namespace NSFtoEMLConverter
                                                 }
 
                                                 // Walks the MIME tree depth first: first child, else
-                                                // next sibling, else the parent's next sibling. It
-                                                // climbs only one level, so when the parent has no
-                                                // next sibling the walk ends and any deeper
-                                                // remaining parts are not visited.
+                                                // next sibling, else the next sibling of the nearest
+                                                // parent that has one.
                                                 Domino.NotesMIMEEntity nextEntity = childEntity.GetFirstChildEntity();//Get first child
                                                 if (nextEntity == null)
                                                 {
@@ -150,6 +152,10 @@ namespace NSFtoEMLConverter
                                                     if (nextEntity == null)
                                                     {
                                                         nextEntity = childEntity.GetParentEntity(); //go back to parent and then its sibling
+                                                        while (nextEntity != null && nextEntity.GetNextSibling() == null)
+                                                        {
+                                                            nextEntity = nextEntity.GetParentEntity();
+                                                        }
                                                         {
                                                             if (nextEntity != null)
                                                             {
@@ -206,16 +212,16 @@ namespace NSFtoEMLConverter
                                             }
                                             // When no usable MIME body was read, the body item's
                                             // plain text is used instead.
-                                            if (codeasciivalue == null) { codeasciivalue = bodyItem.Text; }
+                                            if (codeasciivalue == "" && textAsciiValue == "") { codeasciivalue = bodyItem.Text; }
                                         }
                                     }
                                     else
                                     {
                                         try
                                         {
-                                            // Body items without MIME are read through Values; any
+                                            // Body items without MIME are read through Text; any
                                             // failure leaves the text empty and the row goes on.
-                                            textAsciiValue = bodyItem.Values.ToString();
+                                            textAsciiValue = bodyItem.Text;
 
                                         }
                                         catch
@@ -244,7 +250,7 @@ namespace NSFtoEMLConverter
                             // is no longer needed.
                             notesViewEntry = null;
                         }
-                        catch (Exception e) { }
+                        catch (Exception e) { MessageBox.Show(e.Message); }
 
                         //Display Subject(Email) Value
 
@@ -345,7 +351,7 @@ namespace NSFtoEMLConverter
                                     }
                                 }
                             }
-                            catch (Exception e) { }
+                            catch (Exception e) { MessageBox.Show(e.Message); }
                         }
                         notesViewRecord = null;
 
@@ -360,7 +366,7 @@ namespace NSFtoEMLConverter
                             bodyContent = bodyContent.Replace("<br style='page-break-before:always' />", "");
                             bodyContent = bodyContent.Replace("<this_link>", "");
                             bodyContent = bodyContent.Replace("</this_link>", "");
-                            bodyContent = bodyContent.Replace("<a href=", "<a>");
+                            bodyContent = System.Text.RegularExpressions.Regex.Replace(bodyContent, "<a href=[^>]*>", "");
                             bodyContent = bodyContent.Replace("</font>", "");
                             bodyContent = bodyContent.Replace("</a>", "");
                             bodyContent = bodyContent.Replace("<img align='top' custimg>", "");
@@ -379,13 +385,11 @@ namespace NSFtoEMLConverter
                             // share a subject.
                             path = currentItemName + @"\" + subject + "~" + row + ".eml";
                             // Windows paths are limited to about 260 characters, so long names
-                            // fall back to the first 50 characters of the cleaned subject. The
-                            // subject must then have at least 50 characters or Substring throws,
-                            // which is likely when a long path comes from the folder rather than
-                            // the subject.
+                            // fall back to at most the first 50 characters of the cleaned
+                            // subject.
                             if (path.Length > 250)
                             {
-                                path = currentItemName + @"\" + subject.Substring(0, 50) + "~" + row + ".eml";
+                                path = currentItemName + @"\" + subject.Substring(0, Math.Min(50, subject.Length)) + "~" + row + ".eml";
                             }
                             write2EmlMsg(path, val, bodyContent, bodyType, attachmentPaths, FromMail, ToMail, CCMail, messageSubject);
                             statusLabel.Invoke(new MethodInvoker(delegate { statusLabel.Text = path; }));
@@ -398,7 +402,7 @@ namespace NSFtoEMLConverter
                             String path1 = tempPath + @"\" + subject + "~" + row + ".eml";
                             if (path1.Length > 250)
                             {
-                                path1 = currentItemName + @"\" + subject.Substring(0, 50) + "~" + row + ".eml";
+                                path1 = currentItemName + @"\" + subject.Substring(0, Math.Min(50, subject.Length)) + "~" + row + ".eml";
                             }
                             write2EmlMsg(path1, val, bodyContent, bodyType, attachmentPaths, FromMail, ToMail, CCMail, messageSubject);
                             // Each message in the combined text file is preceded by a line with
@@ -442,7 +446,7 @@ namespace NSFtoEMLConverter
                             path = currentItemName + @"\" + subject + "~" + row + ".msg";
                             if (path.Length > 250)
                             {
-                                path = currentItemName + @"\" + subject.Substring(0, 50) + "~" + row + ".msg";
+                                path = currentItemName + @"\" + subject.Substring(0, Math.Min(50, subject.Length)) + "~" + row + ".msg";
 
                             }
                             try
@@ -549,11 +553,11 @@ namespace NSFtoEMLConverter
 
                             String subject = messageSubject;
                             subject = RemoveSpecialCharacters(subject);
-                            path = currentItemName + @"\" + subject + "~" + row + ".msg";
+                            path = currentItemName + @"\" + subject + "~" + row + ".html";
 
                             if (path.Length > 250)
                             {
-                                path = currentItemName + @"\" + subject.Substring(0, 50) + "~" + row + ".msg";
+                                path = currentItemName + @"\" + subject.Substring(0, Math.Min(50, subject.Length)) + "~" + row + ".html";
 
                             }
                             try
@@ -636,8 +640,7 @@ namespace NSFtoEMLConverter
 
                                     catch { }
                                 }
-                                // The "html" format also keeps the ".msg" extension while saving
-                                // with HtmlFormat.
+                                // The "html" format saves an ".html" file with HtmlFormat.
                                 msg.Save(path, Aspose.Email.SaveOptions.CreateSaveOptions(Aspose.Email.MailMessageSaveType.HtmlFormat));
                             }
                             catch { }
@@ -657,7 +660,7 @@ namespace NSFtoEMLConverter
                             path = currentItemName + @"\" + subject + "~" + row + ".msg";
                             if (path.Length > 250)
                             {
-                                path = currentItemName + @"\" + subject.Substring(0, 50) + "~" + row + ".msg";
+                                path = currentItemName + @"\" + subject.Substring(0, Math.Min(50, subject.Length)) + "~" + row + ".msg";
 
                             }
                             try
@@ -768,7 +771,14 @@ namespace NSFtoEMLConverter
 
 
             }
-            catch (Exception e) { }
+            catch (Exception e) { MessageBox.Show(e.Message); }
+            finally
+            {
+                if (txtFileOptn != null)
+                {
+                    txtFileOptn.Close();
+                }
+            }
         }
     }
 }

@@ -178,10 +178,15 @@ namespace NSFtoEMLConverter
 				{
 					try
 					{
+						// The header fields are taken from the parsed message only, so recipients the
+						// library conversion copied are not added twice.
+						apsMsg.Recipients.Clear();
 						GetMessageHeader(message, apsMsg);
 						apsMsg.SetMessageFlags(MapiMessageFlags.MSGFLAG_READ);
 					}
 					catch { }
+					// Likewise for attachments: each is added once, from the parsed message.
+					apsMsg.Attachments.Clear();
 					int emlMemCnt = message.Attachments.Length;
 					for (int j = 0; j < emlMemCnt; j++)
 					{
@@ -361,19 +366,20 @@ namespace NSFtoEMLConverter
 			DialogResult dr = System.Windows.Forms.MessageBox.Show("Are you sure, you want to close this window", "Confirm Exit", MessageBoxButtons.YesNo);
 			if (dr == DialogResult.Yes)
 			{
-				// Set before suspending, so the worker can see the cancel request.
+				// Set first, so the worker can see the cancel request.
 				cancelFlag = 1;
 				try
 				{
-					// The state is compared as text, so only the exact Running state matches. A
-					// null workerThread throws on this line, and the catch lets the close go
+					// A null workerThread throws on this line, and the catch lets the close go
 					// ahead.
-					if (workerThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString())
+					if (workerThread.IsAlive)
 					{
 						if (workerThread != null)
 						{
-							workerThread.Suspend();
+							// A running export stops at its next step on the cancel request and
+							// then closes the window itself, so the window stays open until then.
 							workerThreadStart = null;
+							return;
 						}
 					}
 				}
@@ -382,18 +388,22 @@ namespace NSFtoEMLConverter
 			}
 		}
 		/// <summary>
-		/// Also runs on the Close call from ConfirmExit, so it may reach the worker a second time.
+		/// Also runs on the Close calls from ConfirmExit and from the stopped export, which have
+		/// asked for the cancel already and so close the window.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void StopExportOnClose(object o, FormClosingEventArgs e)
 		{
 			try
 			{
-				if (workerThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString())
+				if (workerThread.IsAlive && cancelFlag == 0)
 				{
 					if (workerThread != null)
 					{
-						workerThread.Suspend();
+						// Closing while an export runs asks it to stop; it closes the window
+						// itself once it has stopped.
+						cancelFlag = 1;
+						e.Cancel = true;
 						workerThreadStart = null;
 					}
 				}
@@ -551,14 +561,14 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ComputeSizeLimit()
 		{
-			// Megabytes to bytes: 5 gives 5242880. Only values up to 2047 fit in an int, and empty
-			// text throws a FormatException.
-			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024 * 1024;
+			// Megabytes to bytes: 5 gives 5242880. The product is a long, and empty text throws a
+			// FormatException.
+			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RecomputeSizeLimit()
 		{
-			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024 * 1024;
+			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ShowStartText()

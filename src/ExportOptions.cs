@@ -527,16 +527,20 @@ namespace NSFtoEMLConverter
                     {
                         MessageBox.Show("Please wait...\nMay take some time to convert data from NSF/Calender file to PST/EML/MSG/MBOX/MHTML/VCF/ICS/TXT/RTF/HTML file.\nClick OK to continue...");
                     }
-                    // A failure to create or start the worker is swallowed, and the dialog stays
-                    // open with no message.
+                    // A failure to create or start the worker is shown, and the dialog stays
+                    // open.
                     try
                     {
-                        // A thread left over from an earlier start is suspended and its start
+                        // A conversion from an earlier start that still runs is left to finish,
+                        // and no second one starts beside it. A finished one has its start
                         // delegate dropped before a fresh thread replaces both fields. Only the
                         // newest thread stays referenced here.
                         if (workerThread != null)
                         {
-                            workerThread.Suspend();
+                            if (workerThread.IsAlive)
+                            {
+                                return;
+                            }
                             workerThreadStart = null;
                         }
 
@@ -547,8 +551,9 @@ namespace NSFtoEMLConverter
                         workerThread = new System.Threading.Thread(workerThreadStart);
                         workerThread.Start();
                     }
-                    catch (System.Exception)
+                    catch (System.Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                 }
                 else

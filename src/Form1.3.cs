@@ -129,6 +129,14 @@ namespace NSFtoEMLConverter
                         try
                         {
                             attachmentNames = "";
+                            // Each entry starts from empty values, so items it lacks stay empty.
+                            from = "";
+                            subject = "";
+                            dates = "";
+                            startDate = "";
+                            endDate = "";
+                            startTimeZone = "";
+                            endTimeZone = "";
                             NotesViewEntry entry = entries.GetNthEntry(index);
                             NotesDocument document = entry.Document;
                             // Document.Items comes back from COM as an untyped array of NotesItem
@@ -193,7 +201,7 @@ namespace NSFtoEMLConverter
                                             string folderPath = attachmentFolder + index.ToString();
                                             System.IO.Directory.CreateDirectory(folderPath);
 
-                                            string filePath = folderPath + "" + Path.GetFileName(fileValues[0].ToString());
+                                            string filePath = folderPath + Path.DirectorySeparatorChar + Path.GetFileName(fileValues[0].ToString());
                                             AttachmentList attachment = new AttachmentList();
                                             attachment.fileName = fileName;
                                             attachment.filepath = filePath;
@@ -256,8 +264,9 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -354,7 +363,7 @@ namespace NSFtoEMLConverter
                                         string folderPath = attachmentFolder + index.ToString();
                                         System.IO.Directory.CreateDirectory(folderPath);
 
-                                        string filePath = folderPath + "" + Path.GetFileName(fileValues[0].ToString());
+                                        string filePath = folderPath + Path.DirectorySeparatorChar + Path.GetFileName(fileValues[0].ToString());
                                         AttachmentList attachment = new AttachmentList();
                                         attachment.fileName = fileName;
                                         attachment.filepath = filePath;
@@ -377,11 +386,12 @@ namespace NSFtoEMLConverter
                             currentLink.locations = sendTo;
                             currentLink.subject = subject;
                             currentLink.body = body;
-                            // DateTime.Parse uses the current culture. Text it cannot read throws,
-                            // and the per-entry catch then drops the whole row.
+                            // DateTime.TryParse uses the current culture. Text it cannot read is
+                            // kept as it is.
+                            DateTime parsedDate;
                             if (startDate != "")
                             {
-                                currentLink.dates = DateTime.Parse(startDate).ToString();
+                                currentLink.dates = DateTime.TryParse(startDate, out parsedDate) ? parsedDate.ToString() : startDate;
                             }
                             else
                             {
@@ -389,7 +399,7 @@ namespace NSFtoEMLConverter
                             }
                             if (startDate != "")
                             {
-                                currentLink.startdate = DateTime.Parse(startDate).ToString();
+                                currentLink.startdate = DateTime.TryParse(startDate, out parsedDate) ? parsedDate.ToString() : startDate;
                             }
                             else
                             {
@@ -398,7 +408,7 @@ namespace NSFtoEMLConverter
                             // The end date column holds PostedDate for mail, not an end time.
                             if (postedDate != "")
                             {
-                                currentLink.enddate = DateTime.Parse(postedDate).ToString();
+                                currentLink.enddate = DateTime.TryParse(postedDate, out parsedDate) ? parsedDate.ToString() : postedDate;
                             }
                             else
                             {
@@ -438,8 +448,9 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }

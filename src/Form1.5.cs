@@ -26,7 +26,7 @@ namespace NSFtoEMLConverter
         private void convert_to_eml(string s)
         {
 
-            // Any exception that escapes a message's own handlers ends the whole read silently.
+            // Any exception that escapes a message's own handlers ends the whole read and is shown.
             // Messages added so far stay in mailLinks and the list.
             try
             {
@@ -134,9 +134,8 @@ namespace NSFtoEMLConverter
                                                 }
 
                                                 // Walk the MIME tree depth first: go to the first
-                                                // child, else the next sibling, else the parent's
-                                                // next sibling. This climbs only one level, so the
-                                                // walk ends where a parent has no next sibling.
+                                                // child, else the next sibling, else the next sibling
+                                                // of the nearest parent that has one.
                                                 aux = current.GetFirstChildEntity();
                                                 if (aux == null)
                                                 {
@@ -144,6 +143,10 @@ namespace NSFtoEMLConverter
                                                     if (aux == null)
                                                     {
                                                         aux = current.GetParentEntity();
+                                                        while (aux != null && aux.GetNextSibling() == null)
+                                                        {
+                                                            aux = aux.GetParentEntity();
+                                                        }
                                                         if (aux != null)
                                                         {
                                                             aux = aux.GetNextSibling();
@@ -203,7 +206,7 @@ namespace NSFtoEMLConverter
 
                                                 }
                                             }
-                                            if (htmlBody == null)
+                                            if (htmlBody == "" && plain_body == "")
                                                 htmlBody = item_body.Text;
 
                                         }
@@ -214,9 +217,9 @@ namespace NSFtoEMLConverter
                                         try
                                         {
                                             // A Body item without MIME is read as rich text
-                                            // through its Values. Any failure here leaves
+                                            // through its Text. Any failure here leaves
                                             // plain_body empty.
-                                            plain_body = item_body.Values.ToString();
+                                            plain_body = item_body.Text;
                                         }
                                         catch { }
                                     }
@@ -281,11 +284,11 @@ namespace NSFtoEMLConverter
                                 }
 
 
-                                // An empty or null DisplayDate falls back to another item of the
-                                // same document, so dates is not left blank.
+                                // An empty or null DisplayDate falls back to the document's
+                                // PostedDate, so dates is not left blank.
                                 if ((dates == "") || (dates == null))
                                 {
-                                    dates = GetItemText(doc.GetItemValue("SendTo"));
+                                    dates = GetItemText(doc.GetItemValue("PostedDate"));
                                 }
 
                                 strAttach = "";
@@ -395,9 +398,9 @@ namespace NSFtoEMLConverter
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
 
         }

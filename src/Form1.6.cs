@@ -60,7 +60,7 @@ public partial class Form1 : Form
                 htmlBody = mail.body;
                 plainBody = mail.plainbody;
                 previewTabControl.SelectedTab = previewTabPage;
-                htmlBody = htmlBody.Replace(ResourceStrings.StringTable.GetString(15810),
+                htmlBody = htmlBody?.Replace(ResourceStrings.StringTable.GetString(15810),
                     ResourceStrings.StringTable.GetString(15822));
                 textRichTextBox.Text += plainBody;
                 string htmlPath = attachmentFolder + ResourceStrings.StringTable.GetString(15830);

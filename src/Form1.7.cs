@@ -371,7 +371,7 @@ namespace NSFtoEMLConverter
 
                                 // Names holding a backslash followed by "(" go through this
                                 // branch. A listed well-known name gets a leading "\" and goes to
-                                // DefaultFolders. Any other name gets a "\Mail" prefix and goes to
+                                // DefaultFolders. Any other name gets a "\Mail\" prefix and goes to
                                 // UserFolders.
                                 if (name.Contains(@"\("))
                                 {
@@ -389,7 +389,7 @@ namespace NSFtoEMLConverter
                                     else
                                     {
                                         currentFolder.type = "USER DEFINED FOLDER";
-                                        name = @"\Mail" + name;
+                                        name = @"\Mail\" + name;
                                         currentFolder.folderpath = name;
                                         UserFolders.Add(currentFolder);
 
@@ -438,6 +438,8 @@ namespace NSFtoEMLConverter
                 else
                 {
                     MessageBox.Show("N\\W nsf file");
+                    this.Enabled = true;
+                    statusLabel.Text = "";
                     return;
                 }
 
@@ -474,7 +476,9 @@ namespace NSFtoEMLConverter
                     currentFolder = SystemFolders.Retrieve(i);
                     string folderpath = currentFolder.folderpath;
                    
-                    folderpath = folderpath.Replace(@"\(", "");
+                    // "\(" keeps its separator here, so "\VIEW\(Meetings)" still starts with
+                    // the "\VIEW\" prefix that is stripped below.
+                    folderpath = folderpath.Replace(@"\(", @"\");
                     folderpath = folderpath.Replace(@"(", "");
                     folderpath = folderpath.Replace(@")", "");
                     // Paths built above for views start with "\VIEW\". Removing that prefix places

@@ -63,6 +63,7 @@ namespace NSFtoEMLConverter
 			}
             exportToOffice365.FormClosed += ExportClosedHandler;
 			by.ShowDialog();
+			by.Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -90,6 +91,7 @@ namespace NSFtoEMLConverter
 			}
 			gvJmKpyoBqnCMHqLA.FormClosed += by;
 			abForm.ShowDialog();
+			gvJmKpyoBqnCMHqLA.Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -85,6 +85,11 @@ namespace NSFtoEMLConverter
             return entity;
         }
 
+        public void Remove(MimeEntity entity)
+        {
+            entities.Remove(entity);
+        }
+
         internal List<MimeEntity> All
         {
             get { return entities; }

@@ -24,9 +24,13 @@ namespace NSFtoEMLConverter.Tests
             "<item name='Body'>Tickets booked for Tuesday, seat 42.</item></document>" +
             "</view>" +
             "<view name='Calendar'><document><item name='From'>ann@example.org</item><item name='Subject'>Planning</item>" +
-            "<item name='_StartDateTime'>2024-03-11 10:00</item><item name='_EndDateTime'>2024-03-11 11:00</item></document></view>" +
+            "<item name='_StartDateTime'>2024-03-11 10:00</item><item name='_EndDateTime'>2024-03-11 11:00</item></document>" +
+            "<document><item name='From'>ann@example.org</item><item name='$FILE' file='plan.txt'>aGVsbG8=</item></document></view>" +
             "<view name='Memos'><document><item name='From'>Fay &lt;CN=Fay Fox/O=Org&gt;</item><item name='Subject'>Move</item>" +
-            "<item name='PostedDate'>2024-02-28 16:45</item></document></view>" +
+            "<item name='PostedDate'>2024-02-28 16:45</item><item name='$FILE' file='move.txt'>bW92ZQ==</item></document></view>" +
+            "<view name='Sent'><document><item name='From'>bob@example.org</item><item name='SendTo'>ann@example.org</item>" +
+            "<item name='PostedDate'>2024-03-01 08:00</item><item name='Body'><mime type='text' subtype='html'>" +
+            "&lt;p&gt;See you at noon&lt;/p&gt;</mime></item></document></view>" +
             "<view name='Mail Threads'><document><item name='FullName'>Gil</item></document></view>";
 
         private static Form1 OpenLoaded()
@@ -112,13 +116,37 @@ namespace NSFtoEMLConverter.Tests
         }
 
         [Fact]
+        public void AMailWithoutADisplayDateOrTextPartShowsWhenItWasPostedAndItsHtmlAsText()
+        {
+            Form1 form = OpenLoaded();
+            try
+            {
+                Assert.Equal("2024-03-01 08:00", Select(form, "Sent", 1).Single().dates);
+                Preview(form, 0);
+                Assert.Contains("See you at noon", Ui.Get<RichTextBox>(form, "textRichTextBox").Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void CalendarListsItsMeetingAndThePreviewShowsStartAndEnd()
         {
             Form1 form = OpenLoaded();
             try
             {
-                MailLinkList meeting = Select(form, "Calendar", 1).Single();
+                MailLinkList[] meetings = Select(form, "Calendar", 2);
+                MailLinkList meeting = meetings[0];
                 Assert.Equal("Planning", meeting.subject);
+                // The next meeting lacks a subject and dates: it shows none, not the first one's.
+                Assert.Equal("", meetings[1].subject);
+                Assert.Equal("", meetings[1].startdate);
+                // Its attachment lands inside the meeting's own numbered folder.
+                string file = meetings[1].List_Attachment.Single().filepath;
+                Assert.Equal("2", Path.GetFileName(Path.GetDirectoryName(file)));
+                Assert.Equal("hello", File.ReadAllText(file));
                 Preview(form, 0);
                 Assert.Equal("2024-03-11 10:00", Ui.Get<Label>(form, "sideValueLabel").Text);
                 string details = Ui.Get<RichTextBox>(form, "textRichTextBox").Text;
@@ -141,6 +169,9 @@ namespace NSFtoEMLConverter.Tests
                 // The parsed reader keeps the address inside the brackets, cut at the first "/".
                 Assert.Equal("CN=Fay Fox", memo.from);
                 Assert.Equal(System.DateTime.Parse("2024-02-28 16:45").ToString(), memo.enddate);
+                string file = memo.List_Attachment.Single().filepath;
+                Assert.Equal("1", Path.GetFileName(Path.GetDirectoryName(file)));
+                Assert.Equal("move", File.ReadAllText(file));
                 MailLinkList contact = Select(form, "Mail Threads", 1).Single();
                 Assert.Equal("[382]", contact.item_type);
             }

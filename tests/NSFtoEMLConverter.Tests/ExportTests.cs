@@ -32,6 +32,12 @@ namespace NSFtoEMLConverter.Tests
         /// </summary>
         internal static List<string> Export(string views, string radio, string destination, params string[] ticked)
         {
+            return Export(1, views, radio, destination, ticked);
+        }
+
+        /// <summary>As above, clicking Convert again after each finished export, conversions times in all.</summary>
+        internal static List<string> Export(int conversions, string views, string radio, string destination, params string[] ticked)
+        {
             string path = LoadTests.WriteDatabase(Ui.NewFolder(), views);
             Form1 form = Ui.OpenMainWindow();
             try
@@ -45,6 +51,7 @@ namespace NSFtoEMLConverter.Tests
                 using (DialogAnswerer answerer = new DialogAnswerer())
                 {
                     int step = 0;
+                    int finished = 0;
                     DateTime deadline = DateTime.Now.AddSeconds(60);
                     answerer.OnOtherForm = dialog =>
                     {
@@ -65,7 +72,12 @@ namespace NSFtoEMLConverter.Tests
                             step = 2;
                             export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "buttonExport").PerformClick));
                         }
-                        else if (step == 2 && (answerer.Messages.Contains("[23306]") || DateTime.Now > deadline))
+                        else if (step == 2 && answerer.Messages.Count(m => m == "[23306]") < conversions && answerer.Messages.Count(m => m == "[23306]") > finished && DateTime.Now < deadline)
+                        {
+                            finished++;
+                            export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "buttonExport").PerformClick));
+                        }
+                        else if (step == 2 && (answerer.Messages.Count(m => m == "[23306]") >= conversions || answerer.Messages.Contains("[23252]") || DateTime.Now > deadline))
                         {
                             step = 3;
                             export.BeginInvoke(new MethodInvoker(Ui.Get<Button>(export, "closeButton").PerformClick));
@@ -156,10 +168,55 @@ namespace NSFtoEMLConverter.Tests
             Assert.Equal(2, inbox.Length);
             Assert.Equal("Figures", (string)inbox[0].Attribute("subject"));
             Assert.Equal("Ann Lee", (string)inbox[0].Attribute("sender"));
-            Assert.Contains(inbox[0].Elements("recipient"), r => (string)r.Attribute("address") == "bob@example.org");
+            Assert.Equal(new[] { "bob@example.org", "cy@example.org" }, inbox[0].Elements("recipient").Select(r => (string)r.Attribute("address")));
             Assert.EndsWith("Hello there</b>", inbox[0].Element("body").Value);
-            Assert.Equal("a.txt", (string)inbox[0].Element("attachment").Attribute("name"));
+            Assert.Equal("a.txt", (string)inbox[0].Elements("attachment").Single().Attribute("name"));
             Assert.Single(root.Elements("folder").Single(f => (string)f.Attribute("name") == "Sent").Elements("message"));
+        }
+
+        [Fact]
+        public void APstThatCannotBeCreatedStopsTheExportWithItsError()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            // Under this culture the date in the PST's name holds "/", so the file cannot be made.
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
+            List<string> messages;
+            try
+            {
+                messages = Export(Views, "defaultFormatRadio", destination, "Inbox");
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+            Assert.Contains(messages, m => m.Contains("path"));
+            Assert.DoesNotContain("[23306]", messages);
+            Assert.Contains("[23252]", messages);
+        }
+
+        [Fact]
+        public void ConvertAgainExportsAgainAndLinksKeepTheirText()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            string view = "<view name='Inbox'><document><item name='Subject'>Link</item><item name='From'>a@example.org</item>" +
+                "<item name='Body'><mime type='text' subtype='html'>Visit &lt;a href=\"http://x.example\"&gt;our site&lt;/a&gt; now</mime></item></document></view>";
+            List<string> messages = Export(2, view, "secondFormatRadio", destination, "Inbox");
+            Assert.Equal(2, messages.Count(m => m == "[23306]"));
+            string html = MimeKit.MimeMessage.Load(destination + "[12570]/Inbox/Link~1.eml").HtmlBody;
+            Assert.EndsWith("Visit our site now", html);
+        }
+
+        [Fact]
+        public void ADeepDestinationStillGetsEveryMessage()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), new string('d', 200), "out");
+            Directory.CreateDirectory(destination);
+            List<string> messages = Export(Views, "secondFormatRadio", destination, "Inbox");
+            Assert.Equal(new[] { "Figures~1.eml", "Plain~2.eml" }, Directory.GetFiles(destination + "[12570]/Inbox").Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Contains("[23306]", messages);
         }
 
         [Fact]
@@ -169,8 +226,10 @@ namespace NSFtoEMLConverter.Tests
                 "<document><item name='Subject'>Mail " + i + "</item><item name='From'>a@example.org</item></document>"));
             string destination = Path.Combine(Ui.NewFolder(), "out");
             Directory.CreateDirectory(destination);
-            Export("<view name='Inbox'>" + documents + "</view>", "secondFormatRadio", destination, "Inbox");
-            Assert.Equal(30, Directory.GetFiles(destination + "[12570]/Inbox").Length);
+            // Four folders: those after the first hundred items are exported whole as well.
+            string[] folders = { "Inbox", "Sent", "Drafts", "Journal" };
+            Export(string.Concat(folders.Select(f => "<view name='" + f + "'>" + documents + "</view>")), "secondFormatRadio", destination, folders);
+            Assert.All(folders, f => Assert.Equal(30, Directory.GetFiles(destination + "[12570]/" + f).Length));
         }
 
         [Fact]
@@ -213,16 +272,26 @@ namespace NSFtoEMLConverter.Tests
             string folder = Ui.NewFolder();
             string attachment = Path.Combine(folder, "a.txt");
             File.WriteAllText(attachment, "hello");
+            string bitmap = Path.Combine(folder, "b.bmp");
+            File.WriteAllText(bitmap, "BM");
             string eml = Path.Combine(folder, "m.eml");
-            Ui.Call(new ExportOptions(), "write2EmlMsg", eml, "", "Body text", "text", attachment + "~EMLINE~",
-                "Ann Lee <ann@example.org>", " Bob <bob@example.org>;cy@example.org; ", "", "Hi");
+            // A missing attachment is left out; the ones after it are still attached.
+            string attachments = Path.Combine(folder, "missing.txt") + "~EMLINE~" + attachment + "~EMLINE~" + bitmap + "~EMLINE~";
+            ExportOptions export = new ExportOptions();
+            Assert.Equal(eml, Ui.Call(export, "write2EmlMsg", eml, "", "Body text", "text", attachments,
+                "Ann Lee <ann@example.org>", " Bob <bob@example.org>;cy@example.org; ", "", "Hi"));
+            // A file that cannot be written gives no path back.
+            Assert.Null(Ui.Call(export, "write2EmlMsg", Path.Combine(folder, "no", "m.eml"), "", "x", "text", "", "a@example.org", "b@example.org", "", "Hi"));
             MimeKit.MimeMessage message = MimeKit.MimeMessage.Load(eml);
             MimeKit.MailboxAddress sender = message.From.Mailboxes.Single();
             Assert.Equal("Ann Lee", sender.Name);
             Assert.Equal("ann@example.org", sender.Address);
             Assert.Equal(new[] { "Bob|bob@example.org", "|cy@example.org" }, message.To.Mailboxes.Select(m => m.Name + "|" + m.Address));
             Assert.Equal("Body text", message.TextBody);
-            Assert.Equal("hello", new StreamReader(((MimeKit.MimePart)message.Attachments.Single()).Content.Open()).ReadToEnd());
+            MimeKit.MimePart[] parts = message.BodyParts.OfType<MimeKit.MimePart>().Where(p => p.FileName != null).ToArray();
+            Assert.Equal(new[] { "a.txt", "b.bmp" }, parts.Select(p => p.FileName));
+            Assert.Equal("hello", new StreamReader(parts[0].Content.Open()).ReadToEnd());
+            Assert.Equal("image/bmp", parts[1].ContentType.MimeType);
         }
     }
 }

@@ -36,7 +36,8 @@ namespace NSFtoEMLConverter.Tests
                 "<view name='Inbox'><document/><document/></view>" +
                 "<view name='inbox'/>" +
                 "<view name='(Calendar Categories)'/>" +
-                "<view name='Sent'><document/></view>");
+                "<view name='Sent'><document/></view>" +
+                "<view name='(Meetings)'/>");
             Form1 form = Ui.OpenMainWindow();
             try
             {
@@ -45,8 +46,9 @@ namespace NSFtoEMLConverter.Tests
                     TreeView tree = Ui.Get<TreeView>(form, "folderTreeView");
                     Assert.Single(tree.Nodes);
                     Assert.Equal("mail.nsf", tree.Nodes[0].Text);
-                    // Default folders by exact name come first, the other visible views after them.
-                    Assert.Equal(new[] { "Inbox", "Sent", "Follow Up", "inbox" }, Children(tree.Nodes[0]));
+                    // Default folders by exact name come first, the other visible views after them,
+                    // a parenthesised name without its parentheses.
+                    Assert.Equal(new[] { "Inbox", "Sent", "Follow Up", "inbox", "Meetings" }, Children(tree.Nodes[0]));
                     Assert.Equal(2, ((FolderList)tree.Nodes[0].Nodes[0].Tag).record);
                     Assert.Equal("Inbox", ((FolderList)tree.Nodes[0].Nodes[0].Tag).foldername);
                     Assert.Contains("Folders Scanned Successfully", answerer.Messages);

@@ -41,6 +41,46 @@ namespace NSFtoEMLConverter.Tests
         }
 
         [Fact]
+        public void TasksAndContactsGoIntoTheListingWithTheirOwnFields()
+        {
+            string path = LoadTests.WriteDatabase(Ui.NewFolder(),
+                "<view name='Tasks'><document><item name='Subject'>Call Ann</item><item name='DueDate'>2024-03-05</item></document>" +
+                "<document><item name='Body'>No subject, no dates</item></document></view>" +
+                // Contact items are named by hidden strings: full name, company, nickname, birthday.
+                "<view name='People'><document><item name='[13230]'>Erin Example</item><item name='[12698]'>Example Ltd</item>" +
+                "<item name='[12676]'>Ree</item></document>" +
+                "<document><item name='[13230]'>Gil Gray</item><item name='[13172]'>some day</item></document></view>");
+            Domino.NotesSession session = new Domino.NotesSession();
+            session.Initialize("");
+            ExportOptions export = new ExportOptions();
+            export.Show();
+            export.database = session.GetDatabase("", path, false);
+            string pst = Path.Combine(Ui.NewFolder(), "out.pst");
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                using (PersonalStorage storage = PersonalStorage.Create(pst, FileFormatVersion.Unicode))
+                {
+                    Ui.Set(export, "currentFolder", storage.RootFolder.AddSubFolder("Tasks"));
+                    Ui.Call(export, "ExportTasksFromView", "Tasks");
+                    Ui.Call(export, "ExportView2", "People");
+                    Ui.Call(export, "ExportView2", "No such view");
+                }
+                // The contact whose birthday is no date and the missing view are reported, not
+                // passed over unseen.
+                Assert.Equal(2, answerer.Messages.Count);
+            }
+            export.Close();
+            XElement folder = XDocument.Load(pst).Root.Element("folder");
+            // The second task has no subject or due date of its own and takes none from the first.
+            Assert.Equal(new[] { "Call Ann|2024-03-05T00:00:00", "|" },
+                folder.Elements("task").Select(t => (string)t.Attribute("subject") + "|" + (string)t.Attribute("due")));
+            // A contact keeps its full name beside its company.
+            XElement contact = folder.Elements("contact").Single();
+            Assert.Equal("Erin Example", (string)contact.Attribute("name"));
+            Assert.Equal("Example Ltd", (string)contact.Attribute("company"));
+        }
+
+        [Fact]
         public void AddedMailsPreferHtmlThenTextAndKeepWordTextAsRtf()
         {
             string folder = Ui.NewFolder();
