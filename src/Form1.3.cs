@@ -264,7 +264,7 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 MessageBox.Show(ex.Message);
             }
@@ -448,7 +448,7 @@ namespace NSFtoEMLConverter
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 MessageBox.Show(ex.Message);
             }

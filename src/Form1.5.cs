@@ -398,7 +398,7 @@ namespace NSFtoEMLConverter
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 MessageBox.Show(ex.Message);
             }

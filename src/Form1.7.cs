@@ -309,9 +309,11 @@ namespace NSFtoEMLConverter
 
                     try
                     {
-                        if (loadThread.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString() && loadThread != null)
+                        if (loadThread.IsAlive && loadThread != null)
                         {
-                            loadThread.Suspend();
+                            // A listing of the earlier file that still runs is stopped; its own
+                            // handler then enables the tree again.
+                            loadThread.Abort();
                         }
                     }
                     catch
