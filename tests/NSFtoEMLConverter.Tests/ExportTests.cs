@@ -144,22 +144,28 @@ namespace NSFtoEMLConverter.Tests
             Assert.StartsWith("<?xml", System.Text.Encoding.UTF8.GetString(file, newline + 1 + length, file.Length - newline - 1 - length));
         }
 
-        [Fact]
-        public void SaveAsPstWritesTheTickedFoldersIntoOneListing()
+        /// <summary>Exports the ticked folders of Views as Save As PST, with dates written in the named culture.</summary>
+        private static List<string> ExportPst(string cultureName, string destination, params string[] ticked)
         {
-            string destination = Path.Combine(Ui.NewFolder(), "out");
-            Directory.CreateDirectory(destination);
             CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
-            // The name joins the date and time; under this culture they hold no "/".
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(cultureName);
             try
             {
-                Export(Views, "defaultFormatRadio", destination, "Inbox", "Sent");
+                return Export(Views, "defaultFormatRadio", destination, ticked);
             }
             finally
             {
                 CultureInfo.DefaultThreadCurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void SaveAsPstWritesTheTickedFoldersIntoOneListing()
+        {
+            string destination = Path.Combine(Ui.NewFolder(), "out");
+            Directory.CreateDirectory(destination);
+            // The name joins the date and time; under this culture they hold no "/".
+            ExportPst("de-DE", destination, "Inbox", "Sent");
             string pst = Directory.GetFiles(Path.GetDirectoryName(destination)).Single(f => Path.GetFileName(f).StartsWith("out[12570][23068]"));
             XElement root = XDocument.Load(pst).Root;
             string[] folders = root.Elements("folder").Select(f => (string)f.Attribute("name")).ToArray();
@@ -179,18 +185,8 @@ namespace NSFtoEMLConverter.Tests
         {
             string destination = Path.Combine(Ui.NewFolder(), "out");
             Directory.CreateDirectory(destination);
-            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
             // Under this culture the date in the PST's name holds "/", so the file cannot be made.
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
-            List<string> messages;
-            try
-            {
-                messages = Export(Views, "defaultFormatRadio", destination, "Inbox");
-            }
-            finally
-            {
-                CultureInfo.DefaultThreadCurrentCulture = culture;
-            }
+            List<string> messages = ExportPst("en-US", destination, "Inbox");
             Assert.Contains(messages, m => m.Contains("path"));
             Assert.DoesNotContain("[23306]", messages);
             Assert.Contains("[23252]", messages);
