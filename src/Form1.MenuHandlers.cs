@@ -11,7 +11,7 @@ namespace NSFtoEMLConverter
 	public partial class Form1 : Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnExportClick(object o, EventArgs @as)
+		private void OnExportClick(object sender, EventArgs e)
 		{
 			// With no tree loaded there is nothing to export, so the click does nothing.
 			if (folderTreeView.Nodes.Count == 0)
@@ -25,8 +25,8 @@ namespace NSFtoEMLConverter
 				MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(20922), ResourceStrings.StringTable.BhcqU5bufY(12348));
 				return;
 			}
-			ExportToOffice365 by = new ExportToOffice365();
-			by.Owner = this;
+			ExportToOffice365 exportForm = new ExportToOffice365();
+			exportForm.Owner = this;
 			// With no licence, or a licence whose plan differs from the one checked here, the
 			// dialog runs under the current SoftwareStatus; the matching plan shows a message
 			// first and then runs with a different status string.
@@ -35,121 +35,120 @@ namespace NSFtoEMLConverter
 				if (License.Plan == ResourceStrings.StringTable.BhcqU5bufY(21028))
 				{
 					MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(21048), ResourceStrings.StringTable.BhcqU5bufY(12348));
-					by.SoftwareAs = ResourceStrings.StringTable.BhcqU5bufY(5444);
+					exportForm.SoftwareAs = ResourceStrings.StringTable.BhcqU5bufY(5444);
 				}
 				else
 				{
-					by.SoftwareAs = SoftwareStatus;
+					exportForm.SoftwareAs = SoftwareStatus;
 				}
 			}
 			else
 			{
-				by.SoftwareAs = SoftwareStatus;
+				exportForm.SoftwareAs = SoftwareStatus;
 			}
-			by.database = database;
-			by.tempPath = attachmentFolder;
-			by.treeView = folderTreeView;
-			by.defolderlist = DefaultFolders;
-			by.sysdefolderlist = SystemFolders;
-			by.userdefolderlist = UserFolders;
-			by.SERVER = ResourceStrings.StringTable.BhcqU5bufY(21260);
-			by.StartPosition = FormStartPosition.CenterScreen;
-			ExportToOffice365 exportToOffice365 = by;
+			exportForm.database = database;
+			exportForm.tempPath = attachmentFolder;
+			exportForm.treeView = folderTreeView;
+			exportForm.defolderlist = DefaultFolders;
+			exportForm.sysdefolderlist = SystemFolders;
+			exportForm.userdefolderlist = UserFolders;
+			exportForm.SERVER = ResourceStrings.StringTable.BhcqU5bufY(21260);
+			exportForm.StartPosition = FormStartPosition.CenterScreen;
 			// The handler is created once and cached in ExportClosedHandler, so each later export
 			// reuses the same delegate instance.
 			if (ExportClosedHandler == null)
 			{
                 ExportClosedHandler = new FormClosedEventHandler(IgnoreDialogClosed);
 			}
-            exportToOffice365.FormClosed += ExportClosedHandler;
-			by.ShowDialog();
-			by.Dispose();
+            exportForm.FormClosed += ExportClosedHandler;
+			exportForm.ShowDialog();
+			exportForm.Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ShowSettingsDialog(object o, EventArgs @as)
+		private void ShowSettingsDialog(object sender, EventArgs e)
 		{
-			FormClosedEventHandler by = null;
-			// abForm is captured by the FormClosed delegate below, which clears it once the dialog
-			// closes.
-			var abForm = new ebVnV5oH1Cvx0v0bl2.gvJmKpyoBqnCMHqLA1();
-			abForm.Owner = this;
+			FormClosedEventHandler closedHandler = null;
+			// settingsForm is captured by the FormClosed delegate below, which clears it once the
+			// dialog closes.
+			var settingsForm = new SettingsForm();
+			settingsForm.Owner = this;
 			// The settings dialog gets the start-up settings, owner name, status and licence
 			// before it is shown, so it opens with current values.
-			abForm.pLUEo81596(InitialSettings);
-			abForm.pOHE3Z6kaJ(OwnerName);
-			abForm.iwsEDUxRO7(SoftwareStatus);
-			abForm.QHQEcAahYU(License);
-			abForm.StartPosition = FormStartPosition.CenterScreen;
-			ebVnV5oH1Cvx0v0bl2.gvJmKpyoBqnCMHqLA1 gvJmKpyoBqnCMHqLA = abForm;
-			if (by == null)
+			settingsForm.SetInitialSettings(InitialSettings);
+			settingsForm.SetOwnerName(OwnerName);
+			settingsForm.SetSoftwareStatus(SoftwareStatus);
+			settingsForm.SetLicense(License);
+			settingsForm.StartPosition = FormStartPosition.CenterScreen;
+			// The delegate clears settingsForm, so the dialog is disposed through this reference.
+			SettingsForm shownForm = settingsForm;
+			if (closedHandler == null)
 			{
-				by = delegate
+				closedHandler = delegate
 				{
-					abForm = null;
+					settingsForm = null;
 				};
 			}
-			gvJmKpyoBqnCMHqLA.FormClosed += by;
-			abForm.ShowDialog();
-			gvJmKpyoBqnCMHqLA.Dispose();
+			shownForm.FormClosed += closedHandler;
+			settingsForm.ShowDialog();
+			shownForm.Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OpenWebsite(object o, EventArgs @as)
+		private void OpenWebsite(object sender, EventArgs e)
 		{
 			// OpenSupportPage opens the same resource string, so both menu items lead to one page.
 			System.Diagnostics.Process.Start(ResourceStrings.StringTable.BhcqU5bufY(15478));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ShowActivationDialog(object o, EventArgs @as)
+		private void ShowActivationDialog(object sender, EventArgs e)
 		{
-			FormClosedEventHandler by = null;
-			ActivationForm abForm = null;
-			// abForm was just set to null, so this branch always runs.
-			if (abForm == null)
+			FormClosedEventHandler closedHandler = null;
+			ActivationForm activationForm = null;
+			// activationForm was just set to null, so this branch always runs.
+			if (activationForm == null)
 			{
 				// The main window stays disabled while the activation dialog is open; the close
 				// handler re-enables it, so the two must stay paired.
 				Enabled = false;
-				abForm = new ActivationForm();
-				abForm.Owner = this;
-				abForm.lc = License;
-				abForm.StartPosition = FormStartPosition.CenterScreen;
-				ActivationForm actFrm = abForm;
-				if (by == null)
+				activationForm = new ActivationForm();
+				activationForm.Owner = this;
+				activationForm.lc = License;
+				activationForm.StartPosition = FormStartPosition.CenterScreen;
+				if (closedHandler == null)
 				{
-					by = delegate
+					closedHandler = delegate
 					{
-						abForm = null;
+						activationForm = null;
 						Enabled = true;
 					};
 				}
-				actFrm.FormClosed += by;
-				abForm.ShowDialog();
+				activationForm.FormClosed += closedHandler;
+				activationForm.ShowDialog();
 			}
 			// Runs after the modal dialog returns, so the background check sees whatever the
 			// activation dialog changed.
 			StartBackgroundCheck();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OpenSupportPage(object o, EventArgs @as)
+		private void OpenSupportPage(object sender, EventArgs e)
 		{
 			System.Diagnostics.Process.Start(ResourceStrings.StringTable.BhcqU5bufY(15478));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ReloadFolders(object o, EventArgs @as)
+		private void ReloadFolders(object sender, EventArgs e)
 		{
 			// Passing nulls lets the event handler be reused as a plain method call.
 			LoadNotesFolders(null, null);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RunFolderScan(object o, EventArgs @as)
+		private void RunFolderScan(object sender, EventArgs e)
 		{
 			ShowExportOptions(null, null);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ExitApplication(object o, EventArgs @as)
+		private void ExitApplication(object sender, EventArgs e)
 		{
 			Application.Exit();
 		}
@@ -244,16 +243,16 @@ namespace NSFtoEMLConverter
 			folderTreeView.ExpandAll();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        private static void IgnoreFormClosed(object o, FormClosedEventArgs @as)
+        private static void IgnoreFormClosed(object sender, FormClosedEventArgs e)
         {
         }
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        private static void IgnoreExportFormClosed(object o, FormClosedEventArgs @as)
+        private static void IgnoreExportFormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static void IgnoreDialogClosed(object o, FormClosedEventArgs @as)
+		private static void IgnoreDialogClosed(object sender, FormClosedEventArgs e)
 		{
 		}
 	}

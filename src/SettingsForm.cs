@@ -1,18 +1,16 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NSFtoEMLConverter;
-
-namespace ebVnV5oH1Cvx0v0bl2
+namespace NSFtoEMLConverter
 {
     /// <summary>The settings dialog: shows the owner, the software status and the licence plan it is given.</summary>
-    public class gvJmKpyoBqnCMHqLA1 : Form
+    public class SettingsForm : Form
     {
         private readonly Label ownerLabel;
         private readonly Label statusLabel;
         private readonly Label planLabel;
 
-        public gvJmKpyoBqnCMHqLA1()
+        public SettingsForm()
         {
             Text = "Settings";
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -26,26 +24,26 @@ namespace ebVnV5oH1Cvx0v0bl2
             okButton.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { ownerLabel, statusLabel, planLabel, okButton });
             AcceptButton = okButton;
-            pOHE3Z6kaJ(null);
-            iwsEDUxRO7(null);
-            QHQEcAahYU(null);
+            SetOwnerName(null);
+            SetSoftwareStatus(null);
+            SetLicense(null);
         }
 
-        public void pLUEo81596(InitSetting settings)
+        public void SetInitialSettings(InitSetting settings)
         {
         }
 
-        public void pOHE3Z6kaJ(string ownerName)
+        public void SetOwnerName(string ownerName)
         {
             ownerLabel.Text = "Owner: " + ownerName;
         }
 
-        public void iwsEDUxRO7(string status)
+        public void SetSoftwareStatus(string status)
         {
             statusLabel.Text = "Status: " + status;
         }
 
-        public void QHQEcAahYU(Lisense license)
+        public void SetLicense(Lisense license)
         {
             planLabel.Text = "Plan: " + (license == null ? "none" : license.Plan);
         }

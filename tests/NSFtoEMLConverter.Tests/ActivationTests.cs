@@ -67,7 +67,7 @@ namespace NSFtoEMLConverter.Tests
                 {
                     answerer.OnOtherForm = dialog =>
                     {
-                        if (dialog is ebVnV5oH1Cvx0v0bl2.gvJmKpyoBqnCMHqLA1 && shown == null)
+                        if (dialog is SettingsForm && shown == null)
                         {
                             shown = Ui.Descendants(dialog).OfType<Label>().Select(l => l.Text).ToArray();
                             dialog.Close();
