@@ -15,9 +15,9 @@ namespace NSFtoEMLConverter
 	public partial class ExportOptions : System.Windows.Forms.Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static string convertbytetoText(byte[] o)
+		private static string convertbytetoText(byte[] bytes)
 		{
-			using (System.IO.MemoryStream ms = new System.IO.MemoryStream(o))
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bytes))
 			{
 
 				using (System.IO.StreamReader sr = new System.IO.StreamReader(ms))
@@ -258,23 +258,22 @@ namespace NSFtoEMLConverter
 			return Regex.Replace(str, @"[^a-zA-Z0-9]", "", RegexOptions.Compiled);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private String DecodeBase64Text(string o)
+		private String DecodeBase64Text(string encoded)
 		{
-			byte[] bytes = Convert.FromBase64String(o);
+			byte[] bytes = Convert.FromBase64String(encoded);
 			return System.Text.Encoding.UTF8.GetString(bytes);
 		}
 		/// <summary>
-		/// Returns "{no value}" for null; otherwise o must be an object array with at least one
+		/// Returns "{no value}" for null; otherwise item must be an object array with at least one
 		/// item, or this throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static string GetItemText(object o)
+		private static string GetItemText(object item)
 		{
-			if (o == null)
+			if (item == null)
 				return "{no value}";
-			o.GetType();
 
-			return ((object[])o)[0].ToString();
+			return ((object[])item)[0].ToString();
 		}
 		/// <summary>
 		/// Depth-first search that returns the first node in pre-order whose FullPath matches, or
@@ -301,7 +300,7 @@ namespace NSFtoEMLConverter
 		/// the box to 1.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ValidateThresholdSize(object o, EventArgs e)
+		private void ValidateThresholdSize(object sender, EventArgs e)
 		{
 			try
 			{
@@ -323,7 +322,7 @@ namespace NSFtoEMLConverter
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void BrowseFolder(object o, EventArgs e)
+		private void BrowseFolder(object sender, EventArgs e)
 		{
 			DialogResult result = folderBrowserDialog.ShowDialog();
 			if ((result == DialogResult.OK))
@@ -341,27 +340,27 @@ namespace NSFtoEMLConverter
 		/// EMLX and the two MBOX radios; DXL and CALE have no exporter.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatOneChecked(object o, EventArgs e)
+		private void OnFormatOneChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Outlook MSG Text";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatTwoChecked(object o, EventArgs e)
+		private void OnFormatTwoChecked(object sender, EventArgs e)
 		{
 			exportFormat = "EML Files";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatThreeChecked(object o, EventArgs e)
+		private void OnFormatThreeChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Outlook MSG SUBJECT";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatFourChecked(object o, EventArgs e)
+		private void OnFormatFourChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Text File";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ConfirmExit(object o, EventArgs e)
+		private void ConfirmExit(object sender, EventArgs e)
 		{
 			DialogResult dr = System.Windows.Forms.MessageBox.Show("Are you sure, you want to close this window", "Confirm Exit", MessageBoxButtons.YesNo);
 			if (dr == DialogResult.Yes)
@@ -392,7 +391,7 @@ namespace NSFtoEMLConverter
 		/// asked for the cancel already and so close the window.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void StopExportOnClose(object o, FormClosingEventArgs e)
+		private void StopExportOnClose(object sender, FormClosingEventArgs e)
 		{
 			try
 			{
@@ -436,7 +435,7 @@ namespace NSFtoEMLConverter
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyLicenseOnClick(object o, EventArgs e)
+		private void ApplyLicenseOnClick(object sender, EventArgs e)
 		{
 			ApplyLicense();
 		}
@@ -501,17 +500,17 @@ namespace NSFtoEMLConverter
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatFiveChecked(object o, EventArgs e)
+		private void OnFormatFiveChecked(object sender, EventArgs e)
 		{
 			exportFormat = "option5";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatSixChecked(object o, EventArgs e)
+		private void OnFormatSixChecked(object sender, EventArgs e)
 		{
 			exportFormat = "option6";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatSevenChecked(object o, EventArgs e)
+		private void OnFormatSevenChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Text File";
 		}

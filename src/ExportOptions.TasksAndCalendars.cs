@@ -12,7 +12,7 @@ namespace NSFtoEMLConverter
     public partial class ExportOptions : Form
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ExportTasksFromView(string o)
+        private void ExportTasksFromView(string viewName)
         {
             try
             {
@@ -20,7 +20,7 @@ namespace NSFtoEMLConverter
                 if (database != null)
                 {
                     int num = 0;
-                    NotesView view = database.GetView(o);
+                    NotesView view = database.GetView(viewName);
                     int entryCount = view.EntryCount;
                     // The view name comes straight from the caller. If the view is not found,
                     // reading its properties throws, and the outer catch shows the error and ends
@@ -315,7 +315,7 @@ namespace NSFtoEMLConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ExportCalendarsFromView(string o)
+        private void ExportCalendarsFromView(string viewName)
         {
             try
             {
@@ -323,7 +323,7 @@ namespace NSFtoEMLConverter
                 if (database != null)
                 {
                     int num = 0;
-                    NotesView view = database.GetView(o);
+                    NotesView view = database.GetView(viewName);
                     int entryCount = view.EntryCount;
                     entryCount.ToString();
                     NotesViewEntryCollection allEntries = view.AllEntries;

@@ -22,7 +22,7 @@ namespace NSFtoEMLConverter
         /// message box.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ExportContacts(string o)
+        private void ExportContacts(string viewName)
         {
             NotesViewEntryCollection entrys;
             NotesViewEntry entry;
@@ -37,7 +37,7 @@ namespace NSFtoEMLConverter
                 }
                 if (this.database != null)
                 {
-                    view = this.database.GetView(o);
+                    view = this.database.GetView(viewName);
                     entrys = view.AllEntries;
                     // Maximum is raised to the entry count only above 100 entries. Otherwise the
                     // bar keeps whatever maximum it already had.

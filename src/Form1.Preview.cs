@@ -10,7 +10,7 @@ namespace NSFtoEMLConverter;
 public partial class Form1 : Form
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void MailList_SelectionChanged(object o, EventArgs e)
+    private void MailList_SelectionChanged(object sender, EventArgs e)
     {
         object selected = ((ObjectListView)MailList).SelectedObject;
         if (selected == null)
