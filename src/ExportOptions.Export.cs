@@ -18,24 +18,24 @@ namespace NSFtoEMLConverter
         {
             try
             {
-                if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                 {
                     // The file name is built from the current date and time, with certain
                     // characters removed further down. Two exports started within the same second
                     // therefore get the same name, and the second one reopens the existing file
                     // instead of creating a new one.
-                    currentFolderName = ResourceStrings.StringTable.BhcqU5bufY(23068) + System.DateTime.Now.ToString();
+                    currentFolderName = ResourceStrings.StringTable.GetString(23068) + System.DateTime.Now.ToString();
                     if (anonymiseCheckBox.Checked)
                     {
                         // When splitting is on, the counter is added to the name so that each file
                         // started by a size split gets a distinct name. The counter goes up after
                         // each use.
-                        currentFolderName = currentFolderName + ResourceStrings.StringTable.BhcqU5bufY(12080) + fileCounter.ToString() + ResourceStrings.StringTable.BhcqU5bufY(12086);
+                        currentFolderName = currentFolderName + ResourceStrings.StringTable.GetString(12080) + fileCounter.ToString() + ResourceStrings.StringTable.GetString(12086);
                         fileCounter++;
                     }
-                    currentFolderName = currentFolderName.Replace(ResourceStrings.StringTable.BhcqU5bufY(15142), "");
-                    currentFolderName = currentFolderName.Replace(ResourceStrings.StringTable.BhcqU5bufY(10978), "");
-                    exportFileName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + currentFolderName + ResourceStrings.StringTable.BhcqU5bufY(23084);
+                    currentFolderName = currentFolderName.Replace(ResourceStrings.StringTable.GetString(15142), "");
+                    currentFolderName = currentFolderName.Replace(ResourceStrings.StringTable.GetString(10978), "");
+                    exportFileName = lastPath + ResourceStrings.StringTable.GetString(12570) + currentFolderName + ResourceStrings.StringTable.GetString(23084);
                     // Before a new file is started, any file still open is closed. This lets
                     // CreatePST be called again in the middle of an export when the size limit is
                     // reached.
@@ -60,13 +60,13 @@ namespace NSFtoEMLConverter
                         // rest of the folders in this block.
                         try
                         {
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(362), StandardIpmFolder.Inbox);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23096), StandardIpmFolder.Journal);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23116), StandardIpmFolder.Outbox);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23134), StandardIpmFolder.Appointments);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23148), StandardIpmFolder.DeletedItems);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23164), StandardIpmFolder.Drafts);
-                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.BhcqU5bufY(23188), StandardIpmFolder.Notes);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(362), StandardIpmFolder.Inbox);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23096), StandardIpmFolder.Journal);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23116), StandardIpmFolder.Outbox);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23134), StandardIpmFolder.Appointments);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23148), StandardIpmFolder.DeletedItems);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23164), StandardIpmFolder.Drafts);
+                            personalStorage.CreatePredefinedFolder(ResourceStrings.StringTable.GetString(23188), StandardIpmFolder.Notes);
                         }
                         catch
                         {
@@ -99,7 +99,7 @@ namespace NSFtoEMLConverter
                 browseButton.Invoke((MethodInvoker)(delegate { browseButton.Enabled = false; }));
                 buttonExport.Invoke((MethodInvoker)(delegate { buttonExport.Enabled = true; }));
                 currentFolderName = "";
-                if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                 {
                     // Resetting the size limit to zero means no split is checked until a limit is
                     // read from the box inside the loops.
@@ -137,15 +137,15 @@ namespace NSFtoEMLConverter
                     // These characters are removed so that the stored path matches the text the
                     // tree nodes use. Without this, GetNodeFromPath would find no node and the
                     // folder would be skipped.
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12080), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12086), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12092), "");
                     node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     // Only folders that are still ticked in the tree are exported. A path that
                     // matches no node is skipped silently.
                     if (node != null && node.Checked)
                     {
-                        if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                        if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                         {
                             try
                             {
@@ -179,14 +179,14 @@ namespace NSFtoEMLConverter
                             catch (Exception ex)
                             {
                             }
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                         else
                         {
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                     }
@@ -199,19 +199,19 @@ namespace NSFtoEMLConverter
                     }
                     folderItem = sysdefolderlist.Retrieve(index);
                     folderPath = folderItem.folderpath;
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12080), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12086), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12092), "");
                     // In this list only, paths that contain one marker also have a second
                     // substring removed before the tree is looked up.
-                    if (folderPath.IndexOf(ResourceStrings.StringTable.BhcqU5bufY(12098)) != -1)
+                    if (folderPath.IndexOf(ResourceStrings.StringTable.GetString(12098)) != -1)
                     {
-                        folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12116), "");
+                        folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12116), "");
                     }
                     node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     if (node != null && node.Checked)
                     {
-                        if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                        if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                         {
                             try
                             {
@@ -235,14 +235,14 @@ namespace NSFtoEMLConverter
                             catch (Exception ex)
                             {
                             }
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                         else
                         {
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                     }
@@ -255,13 +255,13 @@ namespace NSFtoEMLConverter
                     }
                     folderItem = userdefolderlist.Retrieve(index);
                     folderPath = folderItem.folderpath;
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
-                    folderPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12080), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12086), "");
+                    folderPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12092), "");
                     node = GetNodeFromPath(treeView.Nodes, treeView.Nodes[0].Text + folderPath);
                     if (node != null && node.Checked)
                     {
-                        if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                        if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                         {
                             try
                             {
@@ -282,21 +282,21 @@ namespace NSFtoEMLConverter
                             catch (Exception ex)
                             {
                             }
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                         else
                         {
-                            currentItemName = lastPath + ResourceStrings.StringTable.BhcqU5bufY(12570) + folderPath;
-                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.BhcqU5bufY(23204), "");
+                            currentItemName = lastPath + ResourceStrings.StringTable.GetString(12570) + folderPath;
+                            currentItemName = currentItemName.Replace(ResourceStrings.StringTable.GetString(23204), "");
                             Export_Data(folderItem.foldername);
                         }
                     }
                 }                
                 // The storage is closed here on the normal path and by the error handler below.
                 // If a ThreadAbortException ends the method early, this step is skipped.
-                if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                 {
                     ClosePersonalStorage();
                 }
@@ -318,7 +318,7 @@ namespace NSFtoEMLConverter
             if (cancelFlag == 1)
             {
                 buttonExport.Invoke((MethodInvoker)(delegate { buttonExport.Cursor = System.Windows.Forms.Cursors.Default; }));
-                MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(23252), ResourceStrings.StringTable.BhcqU5bufY(23292));
+                MessageBox.Show(ResourceStrings.StringTable.GetString(23252), ResourceStrings.StringTable.GetString(23292));
                 // The form is closed on its own thread, as the controls above are updated.
                 this.Invoke(new MethodInvoker(this.Close));
             }
@@ -326,7 +326,7 @@ namespace NSFtoEMLConverter
             {
                 buttonExport.Invoke((MethodInvoker)(delegate { buttonExport.Cursor = System.Windows.Forms.Cursors.Default; }));
                 statusLabel.Invoke((MethodInvoker)(delegate { statusLabel.Visible = false; }));
-                MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(23306), ResourceStrings.StringTable.BhcqU5bufY(23368));
+                MessageBox.Show(ResourceStrings.StringTable.GetString(23306), ResourceStrings.StringTable.GetString(23368));
                 buttonExport.Invoke(new MethodInvoker(delegate { buttonExport.Enabled = true; }));
                 hiddenFormatRadio.Invoke(new MethodInvoker(delegate { hiddenFormatRadio.Enabled = true; }));
                 anonymiseCheckBox.Invoke(new MethodInvoker(delegate { anonymiseCheckBox.Enabled = true; }));
@@ -345,39 +345,39 @@ namespace NSFtoEMLConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string EnsureStandardFolderPath(string folderPath, string folderType)
         {
-            string cleanedPath = folderPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
-            cleanedPath = cleanedPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-            cleanedPath = cleanedPath.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
+            string cleanedPath = folderPath.Replace(ResourceStrings.StringTable.GetString(12092), "");
+            cleanedPath = cleanedPath.Replace(ResourceStrings.StringTable.GetString(12080), "");
+            cleanedPath = cleanedPath.Replace(ResourceStrings.StringTable.GetString(12086), "");
             folderPath = cleanedPath;
             string[] allf = folderPath.Split(Path.DirectorySeparatorChar);
-            if (folderType == ResourceStrings.StringTable.BhcqU5bufY(23386) || folderType == ResourceStrings.StringTable.BhcqU5bufY(11936))
+            if (folderType == ResourceStrings.StringTable.GetString(23386) || folderType == ResourceStrings.StringTable.GetString(11936))
             {
-                folderType = ResourceStrings.StringTable.BhcqU5bufY(23412);
+                folderType = ResourceStrings.StringTable.GetString(23412);
             }
-            else if (folderType == ResourceStrings.StringTable.BhcqU5bufY(23446) || folderType == ResourceStrings.StringTable.BhcqU5bufY(23466))
+            else if (folderType == ResourceStrings.StringTable.GetString(23446) || folderType == ResourceStrings.StringTable.GetString(23466))
             {
-                folderType = ResourceStrings.StringTable.BhcqU5bufY(23484);
+                folderType = ResourceStrings.StringTable.GetString(23484);
             }
-            else if (folderType == ResourceStrings.StringTable.BhcqU5bufY(23512) || folderType == ResourceStrings.StringTable.BhcqU5bufY(416))
+            else if (folderType == ResourceStrings.StringTable.GetString(23512) || folderType == ResourceStrings.StringTable.GetString(416))
             {
-                folderType = ResourceStrings.StringTable.BhcqU5bufY(23524);
+                folderType = ResourceStrings.StringTable.GetString(23524);
             }
-            else if (folderType == ResourceStrings.StringTable.BhcqU5bufY(23544) || folderType == ResourceStrings.StringTable.BhcqU5bufY(23558))
+            else if (folderType == ResourceStrings.StringTable.GetString(23544) || folderType == ResourceStrings.StringTable.GetString(23558))
             {
-                folderType = ResourceStrings.StringTable.BhcqU5bufY(23570);
+                folderType = ResourceStrings.StringTable.GetString(23570);
             }
-            else if (folderType == ResourceStrings.StringTable.BhcqU5bufY(23602) || folderType == ResourceStrings.StringTable.BhcqU5bufY(12174))
+            else if (folderType == ResourceStrings.StringTable.GetString(23602) || folderType == ResourceStrings.StringTable.GetString(12174))
             {
-                folderType = ResourceStrings.StringTable.BhcqU5bufY(23620);
+                folderType = ResourceStrings.StringTable.GetString(23620);
             }
             // Each part is matched against the existing subfolders by its raw text, st. The
             // cleaned copy, st1, is built but never used for the match.
             FolderInfo folder = personalStorage.RootFolder;
             foreach (string st in allf)
             {
-                string st1 = st.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
-                st1 = st1.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-                st1 = st1.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
+                string st1 = st.Replace(ResourceStrings.StringTable.GetString(12092), "");
+                st1 = st1.Replace(ResourceStrings.StringTable.GetString(12080), "");
+                st1 = st1.Replace(ResourceStrings.StringTable.GetString(12086), "");
                 if (personalStorage != null)
                 {
                     try
@@ -399,33 +399,33 @@ namespace NSFtoEMLConverter
                             // deeper folder created in the same call keeps that type.
                             if (folderType == "")
                             {
-                                if (st == ResourceStrings.StringTable.BhcqU5bufY(23134))
+                                if (st == ResourceStrings.StringTable.GetString(23134))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23646);
+                                    folderType = ResourceStrings.StringTable.GetString(23646);
                                 }
-                                else if (st == ResourceStrings.StringTable.BhcqU5bufY(23096))
+                                else if (st == ResourceStrings.StringTable.GetString(23096))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23620);
+                                    folderType = ResourceStrings.StringTable.GetString(23620);
                                 }
-                                else if (st == ResourceStrings.StringTable.BhcqU5bufY(362))
+                                else if (st == ResourceStrings.StringTable.GetString(362))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23412);
+                                    folderType = ResourceStrings.StringTable.GetString(23412);
                                 }
-                                else if (st == ResourceStrings.StringTable.BhcqU5bufY(23116))
+                                else if (st == ResourceStrings.StringTable.GetString(23116))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23484);
+                                    folderType = ResourceStrings.StringTable.GetString(23484);
                                 }
-                                else if (st == ResourceStrings.StringTable.BhcqU5bufY(23544))
+                                else if (st == ResourceStrings.StringTable.GetString(23544))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23570);
+                                    folderType = ResourceStrings.StringTable.GetString(23570);
                                 }
-                                else if (st == ResourceStrings.StringTable.BhcqU5bufY(23666))
+                                else if (st == ResourceStrings.StringTable.GetString(23666))
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23524);
+                                    folderType = ResourceStrings.StringTable.GetString(23524);
                                 }
                                 else
                                 {
-                                    folderType = ResourceStrings.StringTable.BhcqU5bufY(23646);
+                                    folderType = ResourceStrings.StringTable.GetString(23646);
                                 }
                             }
                             folder = folder.AddSubFolder(st, folderType);
@@ -453,9 +453,9 @@ namespace NSFtoEMLConverter
                 foreach (string st in allf)
                 {
                     string st1 = st;
-                    st1 = st1.Replace(ResourceStrings.StringTable.BhcqU5bufY(12092), "");
-                    st1 = st1.Replace(ResourceStrings.StringTable.BhcqU5bufY(12080), "");
-                    st1 = st1.Replace(ResourceStrings.StringTable.BhcqU5bufY(12086), "");
+                    st1 = st1.Replace(ResourceStrings.StringTable.GetString(12092), "");
+                    st1 = st1.Replace(ResourceStrings.StringTable.GetString(12080), "");
+                    st1 = st1.Replace(ResourceStrings.StringTable.GetString(12086), "");
                     if (personalStorage != null)
                     {
                         try
@@ -501,34 +501,34 @@ namespace NSFtoEMLConverter
         public void Export_Data(string path)
         {            
             string completepath=path;
-            if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+            if (exportFormat == ResourceStrings.StringTable.GetString(23058))
             { 
                 // Tests are matched by substring in the lower-case name and checked in order, so
                 // the first match decides. Names that match none of them are exported as a plain
                 // view.
-                if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(12174)))
+                if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23620));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23620));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11936)))
+                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23412));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23412));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(12192)))
+                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23412));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23412));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11966)))
+                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23524));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11982)))
+                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23524));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11966)))
+                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
                 {
-                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.BhcqU5bufY(23524));
+                    EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
                 else
                 {
@@ -541,27 +541,27 @@ namespace NSFtoEMLConverter
                 System.IO.Directory.CreateDirectory(currentItemName);
             }
 
-            if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(12174)))
+            if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
             {
                 ExportView2(completepath);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11936)))
+            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
             {
                 ExportCalendarsFromView(completepath);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(12192)))
+            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
             {
                 ExportCalendarsFromView(completepath);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11966)))
+            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
             {
                 ExportTasksFromView(completepath);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11982)))
+            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
             {
                 ExportTasksFromView(completepath);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.BhcqU5bufY(11966)))
+            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
             {
                 ExportTasksFromView(completepath);
             }

@@ -425,7 +425,7 @@ namespace NSFtoEMLConverter
 
                         }
 
-                        else if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                        else if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                         {
 
                             // Every Outlook, MSG and HTML export reuses one fixed temp EML name,

@@ -91,7 +91,7 @@ namespace NSFtoEMLConverter
                                     text2 = notesItem.Text;
                                 }
                             }
-                            if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                            if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                             {
                                 //Creating New MapiTask obj
                                 MapiTask calendar = new Aspose.Email.Mapi.MapiTask();
@@ -391,7 +391,7 @@ namespace NSFtoEMLConverter
                             }
                             // Both branches copy subject, location, body and dates into the
                             // appointment.
-                            if (exportFormat == ResourceStrings.StringTable.BhcqU5bufY(23058))
+                            if (exportFormat == ResourceStrings.StringTable.GetString(23058))
                             {
                                 MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
 

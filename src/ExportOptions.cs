@@ -481,7 +481,7 @@ namespace NSFtoEMLConverter
         {
             // Set before InitializeComponent, because designer wiring can raise CheckedChanged
             // handlers that read or write this field. The default radio is Save As PST.
-            exportFormat = ResourceStrings.StringTable.BhcqU5bufY(23058);
+            exportFormat = ResourceStrings.StringTable.GetString(23058);
 
             #region Email/demoforAspose
             // Fixed sample body text, public so other code can read it. It is assigned once per
@@ -503,7 +503,7 @@ namespace NSFtoEMLConverter
         /// </summary>
         private void OnDefaultFormatChanged(object sender, System.EventArgs e)
         {
-            exportFormat = ResourceStrings.StringTable.BhcqU5bufY(23058);
+            exportFormat = ResourceStrings.StringTable.GetString(23058);
         }
 
         private void OnStartButtonClick(object sender, System.EventArgs e)

@@ -22,7 +22,7 @@ namespace NSFtoEMLConverter
 			// a message and stops before the dialog is built.
 			if (TotalItems(folderTreeView.Nodes[0].Nodes) == 0)
 			{
-				MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(20922), ResourceStrings.StringTable.BhcqU5bufY(12348));
+				MessageBox.Show(ResourceStrings.StringTable.GetString(20922), ResourceStrings.StringTable.GetString(12348));
 				return;
 			}
 			ExportToOffice365 exportForm = new ExportToOffice365();
@@ -32,10 +32,10 @@ namespace NSFtoEMLConverter
 			// first and then runs with a different status string.
 			if (License != null)
 			{
-				if (License.Plan == ResourceStrings.StringTable.BhcqU5bufY(21028))
+				if (License.Plan == ResourceStrings.StringTable.GetString(21028))
 				{
-					MessageBox.Show(ResourceStrings.StringTable.BhcqU5bufY(21048), ResourceStrings.StringTable.BhcqU5bufY(12348));
-					exportForm.SoftwareAs = ResourceStrings.StringTable.BhcqU5bufY(5444);
+					MessageBox.Show(ResourceStrings.StringTable.GetString(21048), ResourceStrings.StringTable.GetString(12348));
+					exportForm.SoftwareAs = ResourceStrings.StringTable.GetString(5444);
 				}
 				else
 				{
@@ -52,7 +52,7 @@ namespace NSFtoEMLConverter
 			exportForm.defolderlist = DefaultFolders;
 			exportForm.sysdefolderlist = SystemFolders;
 			exportForm.userdefolderlist = UserFolders;
-			exportForm.SERVER = ResourceStrings.StringTable.BhcqU5bufY(21260);
+			exportForm.SERVER = ResourceStrings.StringTable.GetString(21260);
 			exportForm.StartPosition = FormStartPosition.CenterScreen;
 			// The handler is created once and cached in ExportClosedHandler, so each later export
 			// reuses the same delegate instance.
@@ -98,7 +98,7 @@ namespace NSFtoEMLConverter
 		private void OpenWebsite(object sender, EventArgs e)
 		{
 			// OpenSupportPage opens the same resource string, so both menu items lead to one page.
-			System.Diagnostics.Process.Start(ResourceStrings.StringTable.BhcqU5bufY(15478));
+			System.Diagnostics.Process.Start(ResourceStrings.StringTable.GetString(15478));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -134,7 +134,7 @@ namespace NSFtoEMLConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OpenSupportPage(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start(ResourceStrings.StringTable.BhcqU5bufY(15478));
+			System.Diagnostics.Process.Start(ResourceStrings.StringTable.GetString(15478));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReloadFolders(object sender, EventArgs e)
@@ -166,8 +166,8 @@ namespace NSFtoEMLConverter
 			{
 				try
 				{
-					SoftwareStatus = ResourceStrings.StringTable.BhcqU5bufY(11018);
-					Text = ResourceStrings.StringTable.BhcqU5bufY(11030);
+					SoftwareStatus = ResourceStrings.StringTable.GetString(11018);
+					Text = ResourceStrings.StringTable.GetString(11030);
 					ActivateMenuItem.Visible = false;
 				}
 				catch (Exception)
@@ -178,8 +178,8 @@ namespace NSFtoEMLConverter
 			{
 				try
 				{
-					SoftwareStatus = ResourceStrings.StringTable.BhcqU5bufY(5444);
-					Text = ResourceStrings.StringTable.BhcqU5bufY(11148);
+					SoftwareStatus = ResourceStrings.StringTable.GetString(5444);
+					Text = ResourceStrings.StringTable.GetString(11148);
 					ActivateMenuItem.Visible = true;
 				}
 				catch (Exception)

@@ -10,10 +10,5 @@ namespace ResourceStrings
         {
             return "[" + n + "]";
         }
-
-        public static string BhcqU5bufY(int n)
-        {
-            return GetString(n);
-        }
     }
 }
