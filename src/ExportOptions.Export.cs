@@ -103,7 +103,7 @@ namespace NSFtoEMLConverter
                 {
                     // Resetting the size limit to zero means no split is checked until a limit is
                     // read from the box inside the loops.
-                    iQCAfetmyG = 0;
+                    splitSizeInBytes = 0;
                     if (anonymiseCheckBox.Checked == false)
                     {
                         CreatePST();
@@ -155,8 +155,8 @@ namespace NSFtoEMLConverter
                                     // to bytes, as for the other two lists. A non-numeric entry
                                     // throws, and the catch below skips the size check for this
                                     // folder.
-                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
-                                    if (iQCAfetmyG > 0)
+                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { splitSizeInBytes = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
+                                    if (splitSizeInBytes > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
                                         fileLength = oFile.Length;
@@ -165,7 +165,7 @@ namespace NSFtoEMLConverter
                                         // large folder can therefore push one file well past the
                                         // limit, because the check does not run again until the
                                         // next folder starts.
-                                        if (fileLength >= iQCAfetmyG)
+                                        if (fileLength >= splitSizeInBytes)
                                         {
                                             // CreatePST closes the current storage and opens a new
                                             // file whose name carries the next fileCounter value.
@@ -217,15 +217,15 @@ namespace NSFtoEMLConverter
                             {
                                 if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
-                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
+                                    hiddenOptionTextBox.Invoke((MethodInvoker)(delegate { splitSizeInBytes = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024; }));
                                     // Reads the box again, giving the same limit in bytes. The
                                     // product is a long, so large entries do not overflow.
-                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
-                                    if (iQCAfetmyG > 0)
+                                    splitSizeInBytes = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
+                                    if (splitSizeInBytes > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
                                         fileLength = oFile.Length;
-                                        if (fileLength >= iQCAfetmyG)
+                                        if (fileLength >= splitSizeInBytes)
                                         {
                                             CreatePST();
                                         }
@@ -267,12 +267,12 @@ namespace NSFtoEMLConverter
                             {
                                 if (anonymiseCheckBox.Checked == true && hiddenOptionTextBox.Text != "")
                                 {
-                                    iQCAfetmyG = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
-                                    if (iQCAfetmyG > 0)
+                                    splitSizeInBytes = System.Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
+                                    if (splitSizeInBytes > 0)
                                     {
                                         var oFile = new System.IO.FileInfo(exportFileName);
                                         fileLength = oFile.Length;
-                                        if (fileLength >= iQCAfetmyG)
+                                        if (fileLength >= splitSizeInBytes)
                                         {
                                             CreatePST();
                                         }

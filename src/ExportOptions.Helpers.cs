@@ -562,12 +562,12 @@ namespace NSFtoEMLConverter
 		{
 			// Megabytes to bytes: 5 gives 5242880. The product is a long, and empty text throws a
 			// FormatException.
-			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
+			splitSizeInBytes = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RecomputeSizeLimit()
 		{
-			iQCAfetmyG = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
+			splitSizeInBytes = Convert.ToInt32(hiddenOptionTextBox.Text) * 1024L * 1024;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ShowStartText()

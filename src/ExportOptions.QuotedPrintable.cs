@@ -8,7 +8,7 @@ namespace NSFtoEMLConverter
     public partial class ExportOptions : Form
     {
         /// <summary>The split size in bytes; 0 until it is read from the size box.</summary>
-        private long iQCAfetmyG;
+        private long splitSizeInBytes;
 
         /// <summary>
         /// Decodes quoted-printable text: "=XX" becomes the byte XX and "=" at a line end joins the

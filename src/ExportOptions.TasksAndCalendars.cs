@@ -359,7 +359,7 @@ namespace NSFtoEMLConverter
                             text5 = "";
                             NotesViewEntry nthEntry = allEntries.GetNthEntry(rowCount);
                             NotesDocument document = nthEntry.Document;
-                            // Every field is read through P1f2OXMxyR by item name. The
+                            // Every field is read through GetItemText by item name. The
                             // CompletedDateTime and PostedDate results are not kept.
                             emailBody = GetItemText(document.GetItemValue("$Body"));
                             text4 = GetItemText(document.GetItemValue("$Subject"));

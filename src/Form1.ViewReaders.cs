@@ -311,7 +311,7 @@ namespace NSFtoEMLConverter
                             attachmentNames = "";
                             NotesViewEntry entry = entries.GetNthEntry(index);
                             NotesDocument document = entry.Document;
-                            // CdVifpRvas turns each GetItemValue result into a string. All the
+                            // GetItemText turns each GetItemValue result into a string. All the
                             // fields are refreshed for every entry.
                             from = GetItemText(document.GetItemValue("From"));
                             sendTo = GetItemText(document.GetItemValue("SendTo"));
