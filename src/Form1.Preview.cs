@@ -3,7 +3,7 @@ using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Paravit;
+using BrightIdeasSoftware;
 
 namespace NSFtoEMLConverter;
 

@@ -6,7 +6,7 @@ using System.Resources;
 using System.Management;
 using Microsoft.Win32;
 using Domino;
-using Paravit;
+using BrightIdeasSoftware;
 
 namespace NSFtoEMLConverter
 {
