@@ -189,7 +189,7 @@ namespace NSFtoEMLConverter
                                     {
                                         dates = GetItemText(document.GetItemValue(ResourceStrings.StringTable.GetString(13986)));
                                     }
-                                    string str77 = "";
+                                    string attachmentNames = "";
                                     if (document.HasEmbedded)
                                     {
                                         foreach (NotesItem item in (object[])document.Items)
@@ -197,7 +197,7 @@ namespace NSFtoEMLConverter
                                             if (item.Name.Equals(ResourceStrings.StringTable.GetString(12550)))
                                             {
                                                 object[] values = (object[])item.Values;
-                                                str77 = str77 + values[0].ToString() + ResourceStrings.StringTable.GetString(12564);
+                                                attachmentNames = attachmentNames + values[0].ToString() + ResourceStrings.StringTable.GetString(12564);
                                             }
                                         }
                                     }

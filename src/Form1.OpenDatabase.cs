@@ -360,7 +360,7 @@ namespace NSFtoEMLConverter
                         try
                         {
                             NotesView view = item as NotesView;
-                            String name = (String)view.Name;
+                            String name = view.Name;
 
                             currentFolder = new FolderList();
                             Object alias = view.Aliases;

@@ -12,7 +12,7 @@ public partial class Form1 : Form
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void MailList_SelectionChanged(object sender, EventArgs e)
     {
-        object selected = ((ObjectListView)MailList).SelectedObject;
+        object selected = MailList.SelectedObject;
         if (selected == null)
         {
             return;

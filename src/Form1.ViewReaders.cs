@@ -141,8 +141,7 @@ namespace NSFtoEMLConverter
                             NotesDocument document = entry.Document;
                             // Document.Items comes back from COM as an untyped array of NotesItem
                             // objects.
-                            object items = document.Items;
-                            Array itemArray = (Array)items;
+                            Array itemArray = (Array)document.Items;
                             for (int i = 0; i < itemArray.Length; i++)
                             {
                                 NotesItem item = (NotesItem)itemArray.GetValue(i);
