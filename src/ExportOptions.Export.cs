@@ -499,34 +499,33 @@ namespace NSFtoEMLConverter
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Export_Data(string path)
-        {            
-            string completepath=path;
+        {
             if (exportFormat == ResourceStrings.StringTable.GetString(23058))
             { 
                 // Tests are matched by substring in the lower-case name and checked in order, so
                 // the first match decides. Names that match none of them are exported as a plain
                 // view.
-                if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
+                if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23620));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
+                else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23412));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
+                else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23412));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
+                else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
+                else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
-                else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
+                else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || path.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
                 {
                     EnsureStandardFolderPath(path, ResourceStrings.StringTable.GetString(23524));
                 }
@@ -541,33 +540,33 @@ namespace NSFtoEMLConverter
                 System.IO.Directory.CreateDirectory(currentItemName);
             }
 
-            if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
+            if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
             {
-                ExportView2(completepath);
+                ExportView2(path);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
+            else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
             {
-                ExportCalendarsFromView(completepath);
+                ExportCalendarsFromView(path);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
+            else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(12192)))
             {
-                ExportCalendarsFromView(completepath);
+                ExportCalendarsFromView(path);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
+            else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
             {
-                ExportTasksFromView(completepath);
+                ExportTasksFromView(path);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
+            else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11982)))
             {
-                ExportTasksFromView(completepath);
+                ExportTasksFromView(path);
             }
-            else if (completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || completepath.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
+            else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11996)) || path.ToLower().Contains(ResourceStrings.StringTable.GetString(11966)))
             {
-                ExportTasksFromView(completepath);
+                ExportTasksFromView(path);
             }
             else
             {
-                ExportView(completepath);
+                ExportView(path);
             }
         }
         #endregion
