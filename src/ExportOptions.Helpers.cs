@@ -340,22 +340,22 @@ namespace NSFtoEMLConverter
 		/// EMLX and the two MBOX radios; DXL and CALE have no exporter.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatOneChecked(object sender, EventArgs e)
+		private void OnSaveAsMsgChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Outlook MSG Text";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatTwoChecked(object sender, EventArgs e)
+		private void OnSaveAsEmlChecked(object sender, EventArgs e)
 		{
 			exportFormat = "EML Files";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatThreeChecked(object sender, EventArgs e)
+		private void OnSaveAsEmlxChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Outlook MSG SUBJECT";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatFourChecked(object sender, EventArgs e)
+		private void OnSaveAsMboxChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Text File";
 		}
@@ -500,17 +500,17 @@ namespace NSFtoEMLConverter
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatFiveChecked(object sender, EventArgs e)
+		private void OnSaveAsDxlChecked(object sender, EventArgs e)
 		{
 			exportFormat = "option5";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatSixChecked(object sender, EventArgs e)
+		private void OnSaveAsCaleChecked(object sender, EventArgs e)
 		{
 			exportFormat = "option6";
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormatSevenChecked(object sender, EventArgs e)
+		private void OnSaveAsMboxTopRightChecked(object sender, EventArgs e)
 		{
 			exportFormat = "Text File";
 		}

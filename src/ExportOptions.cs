@@ -156,7 +156,7 @@ namespace NSFtoEMLConverter
             this.hiddenFormatRadio.Text = "Save As MSG";
             this.hiddenFormatRadio.UseVisualStyleBackColor = true;
             this.hiddenFormatRadio.Visible = false;
-            this.hiddenFormatRadio.CheckedChanged += new System.EventHandler(this.OnFormatOneChecked);
+            this.hiddenFormatRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsMsgChecked);
             // 
             // defaultFormatRadio
             // 
@@ -180,7 +180,7 @@ namespace NSFtoEMLConverter
             this.secondFormatRadio.TabIndex = 3;
             this.secondFormatRadio.Text = "Save As EML";
             this.secondFormatRadio.UseVisualStyleBackColor = true;
-            this.secondFormatRadio.CheckedChanged += new System.EventHandler(this.OnFormatTwoChecked);
+            this.secondFormatRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsEmlChecked);
             // 
             // pathTextBox
             // 
@@ -219,7 +219,7 @@ namespace NSFtoEMLConverter
             this.rightMiddleRadio.TabIndex = 10;
             this.rightMiddleRadio.Text = "Save As EMLX";
             this.rightMiddleRadio.UseVisualStyleBackColor = true;
-            this.rightMiddleRadio.CheckedChanged += new System.EventHandler(this.OnFormatThreeChecked);
+            this.rightMiddleRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsEmlxChecked);
             // 
             // leftMiddleRadio
             // 
@@ -230,7 +230,7 @@ namespace NSFtoEMLConverter
             this.leftMiddleRadio.TabIndex = 9;
             this.leftMiddleRadio.Text = "Save As MBOX";
             this.leftMiddleRadio.UseVisualStyleBackColor = true;
-            this.leftMiddleRadio.CheckedChanged += new System.EventHandler(this.OnFormatFourChecked);
+            this.leftMiddleRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsMboxChecked);
             // 
             // rightLowerRadio
             // 
@@ -241,7 +241,7 @@ namespace NSFtoEMLConverter
             this.rightLowerRadio.TabIndex = 8;
             this.rightLowerRadio.Text = "Save As DXL";
             this.rightLowerRadio.UseVisualStyleBackColor = true;
-            this.rightLowerRadio.CheckedChanged += new System.EventHandler(this.OnFormatFiveChecked);
+            this.rightLowerRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsDxlChecked);
             // 
             // leftLowerRadio
             // 
@@ -252,7 +252,7 @@ namespace NSFtoEMLConverter
             this.leftLowerRadio.TabIndex = 7;
             this.leftLowerRadio.Text = "Save As CALE";
             this.leftLowerRadio.UseVisualStyleBackColor = true;
-            this.leftLowerRadio.CheckedChanged += new System.EventHandler(this.OnFormatSixChecked);
+            this.leftLowerRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsCaleChecked);
             // 
             // topRightRadio
             // 
@@ -263,7 +263,7 @@ namespace NSFtoEMLConverter
             this.topRightRadio.TabIndex = 6;
             this.topRightRadio.Text = "Save As MBOX";
             this.topRightRadio.UseVisualStyleBackColor = true;
-            this.topRightRadio.CheckedChanged += new System.EventHandler(this.OnFormatSevenChecked);
+            this.topRightRadio.CheckedChanged += new System.EventHandler(this.OnSaveAsMboxTopRightChecked);
             // 
             // hiddenOptionTextBox
             // 
