@@ -24,7 +24,7 @@ namespace NSFtoEMLConverter
         /// export.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void ExportView2(string sqlquery)
+        void ExportContactsFromView(string viewName)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace NSFtoEMLConverter
                 filename = currentItemName + ResourceStrings.StringTable.GetString(23702);
                 if (database != null)
                 {
-                    NotesView notesView = database.GetView(sqlquery);
+                    NotesView notesView = database.GetView(viewName);
                     NotesViewEntryCollection VCol = notesView.AllEntries;
                     // The bar's maximum is raised only for views above 100 entries. For smaller
                     // views the Windows Forms default maximum of 100 already covers every value

@@ -542,7 +542,7 @@ namespace NSFtoEMLConverter
 
             if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(12174)))
             {
-                ExportView2(path);
+                ExportContactsFromView(path);
             }
             else if (path.ToLower().Contains(ResourceStrings.StringTable.GetString(11936)))
             {

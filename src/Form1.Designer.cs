@@ -602,7 +602,7 @@ namespace NSFtoEMLConverter
             exitButton.Name = ResourceStrings.StringTable.GetString(3370);
             exitButton.Size = new Size(154, 71);
             exitButton.Text = ResourceStrings.StringTable.GetString(3406);
-            exitButton.Click += new EventHandler(ExitApplication2);
+            exitButton.Click += new EventHandler(OnExitButtonClick);
             // mainMenuStrip
             mainMenuStrip.BackColor = SystemColors.ScrollBar;
             mainMenuStrip.Items.AddRange(new ToolStripItem[] { fileMenuItem, helpMenuItem });

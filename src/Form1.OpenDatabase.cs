@@ -597,7 +597,7 @@ namespace NSFtoEMLConverter
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ExitApplication2(object sender, EventArgs e)
+        private void OnExitButtonClick(object sender, EventArgs e)
         {
             Application.Exit();
         }

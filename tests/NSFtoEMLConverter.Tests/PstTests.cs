@@ -62,8 +62,8 @@ namespace NSFtoEMLConverter.Tests
                 {
                     Ui.Set(export, "currentFolder", storage.RootFolder.AddSubFolder("Tasks"));
                     Ui.Call(export, "ExportTasksFromView", "Tasks");
-                    Ui.Call(export, "ExportView2", "People");
-                    Ui.Call(export, "ExportView2", "No such view");
+                    Ui.Call(export, "ExportContactsFromView", "People");
+                    Ui.Call(export, "ExportContactsFromView", "No such view");
                 }
                 // The contact whose birthday is no date and the missing view are reported, not
                 // passed over unseen.
