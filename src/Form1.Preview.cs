@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using BrightIdeasSoftware;
 
 namespace NSFtoEMLConverter;
 
